@@ -1,0 +1,4 @@
+/// <summary>
+/// The type of IDestroyingDelegate.onDestroy.
+/// </summary>
+public delegate void Callback();

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// A parameterless delegate, the same shape as Callback.
+/// </summary>
+public delegate void CharacterDelegate();

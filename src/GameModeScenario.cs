@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// The default value is Passable.
+/// </summary>
+public enum GameModeScenario
+{ 
+    Passable, 
+    Both, 
+    UnlockingEndless 
+}
