@@ -250,7 +250,7 @@ public class CharactersStore : MonoBehaviour
             {
                 OpenPassableLevelsStore();
             }
-            else if (GameModeMessage.instance.currentGameMode == GameMode.Arcade)
+            else if (GameModeMessage.instance.currentGameMode == GameMode.Endless)
             {
                 TransitionController.Instance.SwitchScene(Scenes.ArcadeLevelsStore);
             }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using DG.Tweening;
 
 /// <summary>
 /// Pause menu. While it exists, gameplay input and debrief controls are off, and they come back

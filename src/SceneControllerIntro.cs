@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-public delegate void IntroCallback();
 
 public class SceneControllerIntro : MonoBehaviour, ISceneControllerDestroyable
 {

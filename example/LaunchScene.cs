@@ -1,0 +1,53 @@
+using UnityEngine;
+using CylaLin;
+
+/// <summary>
+/// The host's part for the launch scene: the objects the scene file holds and that no code in src/
+/// creates, built as Unity would load them (nothing wakes until all are there).
+/// </summary>
+public class LaunchScene
+{
+	public Intro intro;
+	public IntroSceneFlight sceneA;
+	public IntroSceneSmash sceneB;
+	public IntroSceneObserver observerA;
+	public IntroSceneObserver observerB;
+
+	public static LaunchScene Build()
+	{
+		LaunchScene scene = new LaunchScene();
+		Engine.Build(() =>
+		{
+			GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
+			camera.AddComponent<Camera>();
+			new GameObject("Game Init").AddComponent<GameInit>();
+			BuildManagers();
+			scene.sceneA = Engine.Fill(new GameObject("Intro scene A").AddComponent<IntroSceneFlight>());
+			scene.observerA = scene.sceneA.characterAnimatorController.gameObject.AddComponent<IntroSceneObserver>();
+			scene.observerA.subscriber = scene.sceneA;
+			scene.sceneB = Engine.Fill(new GameObject("Intro scene B").AddComponent<IntroSceneSmash>());
+			scene.observerB = scene.sceneB.faderAnimatorController.gameObject.AddComponent<IntroSceneObserver>();
+			scene.observerB.subscriber = scene.sceneB;
+			SceneControllerIntro controller = new GameObject("Scene Controller").AddComponent<SceneControllerIntro>();
+			controller.sceneA = scene.sceneA.gameObject;
+			controller.sceneB = scene.sceneB.gameObject;
+			controller.animatedCamera = camera;
+			scene.intro = Engine.Fill(new GameObject("Intro").AddComponent<Intro>());
+			scene.intro.sceneA = scene.sceneA;
+			scene.intro.sceneB = scene.sceneB;
+			Engine.Fill(new GameObject("Transition Controller").AddComponent<TransitionController>());
+		});
+		return scene;
+	}
+
+	/// <summary>The persistent managers that later scenes expect to find.</summary>
+	public static void BuildManagers()
+	{
+		Engine.Fill(new GameObject("AudioController").AddComponent<AudioController>());
+		Engine.Fill(new GameObject("AdsManager").AddComponent<AdsManager>());
+		Engine.Fill(new GameObject("BillingManager").AddComponent<BillingManager>());
+		new GameObject("Services Manager").AddComponent<ServicesManager>();
+		new GameObject("Everyplay Manager").AddComponent<EveryplayManager>();
+		new GameObject("Notifications Manager").AddComponent<NotificationsManager>();
+	}
+}
