@@ -43,11 +43,20 @@ public class LaunchScene
 	/// <summary>The persistent managers that later scenes expect to find.</summary>
 	public static void BuildManagers()
 	{
-		Engine.Fill(new GameObject("AudioController").AddComponent<AudioController>());
+		AudioController audio = Engine.Fill(new GameObject("AudioController").AddComponent<AudioController>());
+		audio.impactsWeak = audio.impactsNormal = audio.impactsStrong = audio.impactsHardest = Clips(5);
+		audio.jumps = audio.twist = audio.gamblingPunch = Clips(2);
 		Engine.Fill(new GameObject("AdsManager").AddComponent<AdsManager>());
 		Engine.Fill(new GameObject("BillingManager").AddComponent<BillingManager>());
 		new GameObject("Services Manager").AddComponent<ServicesManager>();
 		new GameObject("Everyplay Manager").AddComponent<EveryplayManager>();
 		new GameObject("Notifications Manager").AddComponent<NotificationsManager>();
+	}
+
+	static AudioClip[] Clips(int _count)
+	{
+		AudioClip[] clips = new AudioClip[_count];
+		for (int i = 0; i < _count; i++) clips[i] = new AudioClip();
+		return clips;
 	}
 }

@@ -1,0 +1,67 @@
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>The host's part the tests share: what scene files and prefabs would hold.</summary>
+public static class Host
+{
+	public static Camera Camera()
+	{
+		return new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+	}
+
+	/// <summary>A component on a new scene object, its missing art filled with placeholders.</summary>
+	public static T Add<T>(string _name = null) where T : Component
+	{
+		return Engine.Fill(new GameObject(_name ?? typeof(T).Name).AddComponent<T>());
+	}
+
+	/// <summary>A prefab asset holding the component, its missing art filled with placeholders.</summary>
+	public static T Prefab<T>(string _name = null) where T : Component
+	{
+		return Engine.Fill(Engine.Prefab(_name ?? typeof(T).Name).AddComponent<T>());
+	}
+
+	/// <summary>The "Scene Controller" object and a TransitionController whose effects end as the prefabs'
+	/// animations do: a legacy clip of 0.3 s, the fading image for GameMode, the canvas logo for Gameplay.</summary>
+	public static TransitionController Transitions(GameObject _sceneController = null)
+	{
+		if (_sceneController == null) new GameObject("Scene Controller");
+		return Effects(Add<TransitionController>("Transition Controller"));
+	}
+
+	public static TransitionController TransitionsPrefab()
+	{
+		return Effects(Prefab<TransitionController>("Transition Controller"));
+	}
+
+	static TransitionController Effects(TransitionController _controller)
+	{
+		foreach (FieldInfo f in typeof(TransitionController).GetFields())
+			if (f.Name.StartsWith("prefabOf"))
+			{
+				TransitionAnimated effect = Engine.Prefab(f.Name).AddComponent<TransitionAnimated>();
+				effect.animatedObject = effect.gameObject.AddComponent<Animation>();
+				effect.animatedObject.clip = new AnimationClip { name = "in", length = 0.3f };
+				f.SetValue(_controller, effect.gameObject);
+			}
+		Image image = Engine.Prefab("prefabOfFadeTransition").AddComponent<Image>();
+		image.color = new Color(0, 0, 0, 0);
+		image.gameObject.AddComponent<TransitionFadedSprite>().fadingSpriteObject = image;
+		_controller.prefabOfFadeTransition = image.gameObject;
+		CanvasLogoTransition logo = Prefab<CanvasLogoTransition>("prefabOfCanvasLogoTransition");
+		_controller.prefabOfCanvasLogoTransition = logo.gameObject;
+		return _controller;
+	}
+
+	/// <summary>Lets the running transition end (firing the canvas logo's animation event) and returns
+	/// the scene that is loaded then.</summary>
+	public static string Finish()
+	{
+		Engine.Seconds(0.5f);
+		foreach (CanvasLogoTransition logo in new[] { Object.FindObjectOfType<CanvasLogoTransition>() })
+			if (logo != null) logo.gameObject.SendMessage("OnFinished");
+		Engine.Frames(2);
+		return Application.loadedLevelName;
+	}
+}
