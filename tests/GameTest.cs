@@ -18,12 +18,14 @@ public abstract class GameTest : IDisposable
 		Engine.Reset();
 		UnityEngine.Random.InitState(1);
 		Engine.SetPersistentDataPath(dataPath);
+		Directory.CreateDirectory(dataPath);
 	}
 
 	protected string DataFile(string _name) { return Path.Combine(dataPath, _name); }
 
 	public void Dispose()
 	{
+		File.WriteAllLines("/tmp/last-output.txt", Engine.Output);
 		Engine.Reset();
 		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
 	}

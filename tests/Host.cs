@@ -56,9 +56,10 @@ public static class Host
 
 	/// <summary>Lets the running transition end (firing the canvas logo's animation event) and returns
 	/// the scene that is loaded then.</summary>
-	public static string Finish()
+	public static string Finish() { return FinishAfter(0); }
+	public static string FinishAfter(float _seconds)
 	{
-		Engine.Seconds(0.5f);
+		Engine.Seconds(_seconds + 0.5f);
 		foreach (CanvasLogoTransition logo in new[] { Object.FindObjectOfType<CanvasLogoTransition>() })
 			if (logo != null) logo.gameObject.SendMessage("OnFinished");
 		Engine.Frames(2);
