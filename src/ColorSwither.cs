@@ -34,6 +34,8 @@ public class ColorSwither : MonoBehaviour {
 	#endregion
 
 	public void OnLoad() {
+		GetBackgroundSpriteRenderer();
+		ChangeLevelColor();
 	}
 	private void OnFirstLoad() {
 	}

@@ -29,6 +29,10 @@ public class HelperKeybinds : MonoBehaviour
 
 	void Update() 
 	{
+		foreach( Keybind keybind in keybinds )
+		{
+			keybind.Check();
+		}
 	}
 
 	#endregion	

@@ -36,6 +36,7 @@ public class ScreenInputManager : MonoBehaviour
             }
 
             if (touch_up){      //Button was released
+                endPosition = position;
             
                 float swipeLength = Vector2.Distance(startPosition, endPosition);
 

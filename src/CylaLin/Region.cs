@@ -7,6 +7,9 @@ namespace CylaLin{
         static  Dictionary<string, int> df;
 
         public static RegionLanguage GetRegionLanguage(){
+            if (RegionEmulator.instance != null){
+                return RegionEmulator.instance.language;
+            }
             switch(Application.systemLanguage.ToString()){
                 case "Belarusian":
                     return RegionLanguage.Russian;
