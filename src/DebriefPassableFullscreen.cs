@@ -54,6 +54,7 @@ public class DebriefPassableFullscreen : MonoBehaviour
 	public GameObject navigationPopupPrefab;
 	public GameObject buttonsManager;
 	bool notifyAboutArcadeMode = false;
+	bool notifyAboutHardcoreMode = false;
 	bool askPlayerToRateApp = false;
 	bool isBestResultAchievedBefore = false;
 	bool isBackButtonEnabled = false;
@@ -434,6 +435,19 @@ public class DebriefPassableFullscreen : MonoBehaviour
 				}
 			}
 		}
+		// condition for hardcore mode
+		if(_statisticsData.IsHardcoreModeUnlocked() == false)
+		{
+			if(_statisticsData.IsFinishedLevelsEnoughtForHardcoreMode() == true)
+			{
+				if(_statisticsData.IsPlayerNotifiedAboutHardcoreMode() == false)
+				{
+					notifyAboutHardcoreMode = true;
+					_statisticsData.IsPlayerNotifiedAboutHardcoreMode(true);
+					_statisticsData.IsHardcoreModeUnlocked(true);
+				}
+			}
+		}
 	}
 
 	 AdventureLevelSerializableData UpdateSerializableData(AdventureLevelSerializableData _dataForUpdate)
@@ -513,8 +527,8 @@ public class DebriefPassableFullscreen : MonoBehaviour
 
 	bool IsNoOtherAdverts()
 	{
-		// The arcade-unlock notice takes priority, and only one popup is shown per debrief.
-		if(notifyAboutArcadeMode == false)
+		// The unlock notices take priority, and only one popup is shown per debrief.
+		if(notifyAboutArcadeMode == false && notifyAboutHardcoreMode == false)
 			return true;
 
 		return false;
@@ -670,6 +684,11 @@ public class DebriefPassableFullscreen : MonoBehaviour
 		if(notifyAboutArcadeMode == true)
 		{
 			ShowAdvertArcadeUnlocked();
+			return;
+		}
+		if(notifyAboutHardcoreMode == true)
+		{
+			ShowAdvertHardcoreUnlocked();
 			return;
 		}
 

@@ -21,6 +21,13 @@ public abstract class GameTest : IDisposable
 		Directory.CreateDirectory(dataPath);
 	}
 
+	/// <summary>A fresh launch with no saved data: a new player.</summary>
+	protected void NewPlayer()
+	{
+		NewRun();
+		foreach (string file in Directory.GetFiles(dataPath)) File.Delete(file);
+	}
+
 	protected string DataFile(string _name) { return Path.Combine(dataPath, _name); }
 
 	public void Dispose()
