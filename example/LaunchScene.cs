@@ -46,11 +46,24 @@ public class LaunchScene
 		AudioController audio = Engine.Fill(new GameObject("AudioController").AddComponent<AudioController>());
 		audio.impactsWeak = audio.impactsNormal = audio.impactsStrong = audio.impactsHardest = Clips(5);
 		audio.jumps = audio.twist = audio.gamblingPunch = Clips(2);
-		Engine.Fill(new GameObject("AdsManager").AddComponent<AdsManager>());
-		Engine.Fill(new GameObject("BillingManager").AddComponent<BillingManager>());
+		AdsManager ads = new GameObject("AdsManager").AddComponent<AdsManager>();
+		ads.prefabOfInterstitialTransition = Prefab<InterstitialTransition>().gameObject;
+		ads.prefabOfRushFightInterstitial = Prefab<OfflineInterstitial>().gameObject;
+		ads.prefabOfNOADSInterstitial = Prefab<NoAdsOfferPopup>().gameObject;
+		RewardCoinsPopup reward = Prefab<RewardCoinsPopup>();
+		reward.alignComponent = Engine.Fill(new GameObject("Align").AddComponent<AlignObjectWithTextCanvas>());
+		reward.alignComponent.transform.SetParent(reward.transform, false);
+		ads.prefabOfRewardPopup = reward.gameObject;
+		new GameObject("BillingManager").AddComponent<BillingManager>().purchasingProcessPopupPrefab = Prefab<PurchasingProcessPopup>().gameObject;
 		new GameObject("Services Manager").AddComponent<ServicesManager>();
 		new GameObject("Everyplay Manager").AddComponent<EveryplayManager>();
 		new GameObject("Notifications Manager").AddComponent<NotificationsManager>();
+	}
+
+	/// <summary>A prefab asset holding the component, its missing art filled with placeholders.</summary>
+	public static T Prefab<T>(string _name = null) where T : Component
+	{
+		return Engine.Fill(Engine.Prefab(_name ?? typeof(T).Name).AddComponent<T>());
 	}
 
 	static AudioClip[] Clips(int _count)

@@ -10,7 +10,11 @@ public abstract class GameTest : IDisposable
 {
 	protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 
-	protected GameTest() { NewRun(); }
+	protected GameTest()
+	{
+		NewRun();
+		AndroidInAppPurchaseManager.Client.Inventory.Purchases.Clear();
+	}
 
 	/// <summary>A fresh launch of the game on the same saved data.</summary>
 	protected void NewRun()

@@ -17,9 +17,18 @@ public static class Host
 	}
 
 	/// <summary>A prefab asset holding the component, its missing art filled with placeholders.</summary>
-	public static T Prefab<T>(string _name = null) where T : Component
+	public static T Prefab<T>(string _name = null) where T : Component { return LaunchScene.Prefab<T>(_name); }
+
+	/// <summary>The components of that type on the direct children, in order.</summary>
+	public static T[] Children<T>(Component _parent)
 	{
-		return Engine.Fill(Engine.Prefab(_name ?? typeof(T).Name).AddComponent<T>());
+		System.Collections.Generic.List<T> list = new System.Collections.Generic.List<T>();
+		for (int i = 0; i < _parent.transform.childCount; i++)
+		{
+			T c = _parent.transform.GetChild(i).GetComponent<T>();
+			if (c != null) list.Add(c);
+		}
+		return list.ToArray();
 	}
 
 	/// <summary>The "Scene Controller" object and a TransitionController whose effects end as the prefabs'

@@ -260,6 +260,7 @@ namespace CylaLin
 
         void ProcessRefunds()
         {
+            adapter.ProcessRefunds();
         }
 
         void MessageProductsInfo()

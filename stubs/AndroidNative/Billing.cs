@@ -1,7 +1,7 @@
 // Stand-in for the Android native plugin's in-app billing (AndroidInAppPurchaseManager, its client and
 // inventory). No store is reached: products have no price (0, no currency), and a purchase answers
 // unpaid (a failed result) unless a test's own call to PayNextPurchase set it to pay. Paid products stay
-// in the inventory until consumed; only a test marks one refunded.
+// in the store account's inventory until consumed, across launches; only a test marks one refunded.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -55,7 +55,9 @@ public class AndroidInAppPurchaseManager
 		Engine.OnReset(() => { client = null; payNext = false; ActionProductPurchased = null; ActionBillingSetupFinished = null; ActionRetrieveProducsFinished = null; });
 	}
 	public static AndroidInAppPurchaseManager Client { get { return client ?? (client = new AndroidInAppPurchaseManager()); } }
-	public AndroidInventory Inventory { get; } = new AndroidInventory();
+	/// <summary>The store account's purchases outlive a launch of the game.</summary>
+	static readonly AndroidInventory inventory = new AndroidInventory();
+	public AndroidInventory Inventory { get { return inventory; } }
 
 	/// <summary>For tests only: the next purchase is paid.</summary>
 	public static void PayNextPurchase() { payNext = true; }

@@ -305,7 +305,7 @@ namespace UnityEngine
 		static void Fault(Exception _e)
 		{
 			Exceptions.Add(_e);
-			Print(_e.GetType().Name + ": " + _e.Message);
+			Print(_e.GetType().Name + ": " + _e.Message + "\n" + _e.StackTrace);
 		}
 		internal static void Print(string _line)
 		{
