@@ -39,9 +39,9 @@ public class PassableStoreBookmark : MonoBehaviour
 	{
 		item ++;
 
-		// item never goes above length.
-		if (item > length) {
-			item = length;
+		// item never goes past the last item.
+		if (item > length - 1) {
+			item = length - 1;
 		}
 	}
 }

@@ -136,6 +136,13 @@ public class LevelsSequence : MonoBehaviour {
 		return l;
 
 	}//end GetEndlessLevelsSequence
+
+	/// <summary>
+	/// The "hlvl_" entries of the easy list, in their order: 8 entries, one page of 8.
+	/// </summary>
+	public static LevelSummary[] GetHardcoreLevelsSequence(){
+		return System.Array.FindAll( GetEasyLevelsSequence(), _level => _level.filename.StartsWith( "hlvl_" ) );
+	}//end GetHardcoreLevelsSequence
 	
 	
 }//end LevelsSequence

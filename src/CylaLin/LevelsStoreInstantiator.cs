@@ -56,11 +56,13 @@ public class LevelsStoreInstantiator : MonoBehaviour {
 	//---
 
 	private LevelSummary[] GetLevelsSequence(){
-		// Only Chicken and Arcade have lists here. Any other type returns null, and
+		// Chicken, Hardcore and Arcade have lists here. Any other type returns null, and
 		// CreatePagesMatrix then throws on _buffer.Length.
 		switch( typeOfLevels ){
 			case LevelsType.Chicken:
 				return LevelsSequence.GetEasyLevelsSequence();
+			case LevelsType.Hardcore:
+				return LevelsSequence.GetHardcoreLevelsSequence();
 			case LevelsType.Arcade:
 				return LevelsSequence.GetEndlessLevelsSequence();
 			default:
