@@ -20,6 +20,11 @@ public class GamblePresent : MonoBehaviour {
 	public GameObject characterDumb;
 	public GameObject characterHypno;
 	public GameObject characterBatman;
+	public GameObject characterRambo;
+	public GameObject characterGreenish;
+	public GameObject characterKid;
+	public GameObject characterUfo;
+	public GameObject characterPinky;
 
 	[Header("Coins prefabs")]
 	public GameObject coinsFew;
@@ -67,7 +72,6 @@ public class GamblePresent : MonoBehaviour {
 
 	GameObject GetProperPrefab(Gambling.ConcreteResultType _concreteResultType){
 		// Switches on the field, not the argument; both hold the same value after Initialize.
-		// Unknown types return null and Instantiate then fails.
 		switch (concreteResultType) {
 		case Gambling.ConcreteResultType.CoinsFew:
 			return coinsFew;
@@ -95,6 +99,16 @@ public class GamblePresent : MonoBehaviour {
 			return characterHypno;
 		case Gambling.ConcreteResultType.ChickenBatman:
 			return characterBatman;
+		case Gambling.ConcreteResultType.ChickenRambo:
+			return characterRambo;
+		case Gambling.ConcreteResultType.ChickenGreenish:
+			return characterGreenish;
+		case Gambling.ConcreteResultType.ChickenKid:
+			return characterKid;
+		case Gambling.ConcreteResultType.ChickenUfo:
+			return characterUfo;
+		case Gambling.ConcreteResultType.ChickenPinky:
+			return characterPinky;
 		}
 
 		return null;
