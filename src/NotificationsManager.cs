@@ -31,6 +31,7 @@ public class NotificationsManager : MonoBehaviour
 
 	void Start()
 	{
+		HandleNotifications();
 	}
 
 	private void HandleNotifications()

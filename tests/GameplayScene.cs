@@ -18,7 +18,7 @@ public class GameplayScene
 	public Collider ground, spikes;
 
 	/// <summary>Endless rounds play the first arcade level; passable ones the second easy level with the given coins.</summary>
-	public static GameplayScene Build(GameMode _mode, int _levelCoins = 2, int _highscore = 0)
+	public static GameplayScene Build(GameMode _mode, int _levelCoins = 2, int _highscore = 0, System.Action _more = null)
 	{
 		if (_mode == GameMode.Endless)
 		{
@@ -48,6 +48,7 @@ public class GameplayScene
 				s.finish.gameObject.AddComponent<BoxCollider>().isTrigger = true;
 			}
 			Instantiator(_mode);
+			if (_more != null) _more();
 		});
 		if (_mode == GameMode.Endless) GameModeMessage.Create(GameMode.Endless);
 		else GameModeMessage.Create(GameMode.Passable);

@@ -64,11 +64,14 @@ namespace AppodealAds.Unity.Android
 	public class AndroidAppodealClient : IAppodealAdsClient
 	{
 		int loadedTypes;
+		/// <summary>For the host: no ad network answers, so nothing loads.</summary>
+		public static bool Offline;
+		static AndroidAppodealClient() { Engine.OnReset(() => Offline = false); }
 		IInterstitialAdListener interstitialListener;
 		IRewardedVideoAdListener rewardedListener;
 		readonly List<string> disabledNetworks = new List<string>();
 
-		public void initialize(string appKey, int adTypes) { loadedTypes = adTypes; }
+		public void initialize(string appKey, int adTypes) { loadedTypes = Offline ? 0 : adTypes; }
 		public bool isLoaded(int adTypes) { return (loadedTypes & adTypes) == adTypes; }
 		public void show(int adTypes)
 		{
