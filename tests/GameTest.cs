@@ -36,7 +36,6 @@ public abstract class GameTest : IDisposable
 
 	public void Dispose()
 	{
-		File.WriteAllLines("/tmp/last-output.txt", Engine.Output);
 		Engine.Reset();
 		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
 	}

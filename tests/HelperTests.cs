@@ -194,15 +194,21 @@ public class HelperTests : GameTest
 	}
 
 	[Fact]
-	public void AutoRotatorsTurnByTheirSpeedPerSecond()
+	public void AutoRotateTurnsByItsDegreesPerSecond()
 	{
 		MC_AutoRotate auto = new GameObject("Auto").AddComponent<MC_AutoRotate>();
 		auto.rotation = new Vector3(0, 0, 90);
-		RotationGameObject rotation = new GameObject("Rotation").AddComponent<RotationGameObject>();
-		rotation.speed = 45;
 		Engine.Seconds(1);
 		Assert.Equal(90, auto.transform.eulerAngles.z, 1);
-		Assert.Equal(45, rotation.transform.eulerAngles.z, 1);
+	}
+
+	[Fact]
+	public void RotationGameObjectTurnsAroundZByItsSpeed()
+	{
+		RotationGameObject rotation = new GameObject("Rotation").AddComponent<RotationGameObject>();
+		rotation.speed = -45;
+		Engine.Seconds(1);
+		Assert.Equal(315, rotation.transform.eulerAngles.z, 1);
 	}
 
 	[Fact]

@@ -32,7 +32,8 @@ public static class Host
 	}
 
 	/// <summary>The "Scene Controller" object and a TransitionController whose effects end as the prefabs'
-	/// animations do: a legacy clip of 0.3 s, the fading image for GameMode, the canvas logo for Gameplay.</summary>
+	/// animations do: a legacy clip of 0.3 s, the fading image for GameMode, canvas animations (ended by
+	/// their animation event) for Gameplay and Gift.</summary>
 	public static TransitionController Transitions(GameObject _sceneController = null)
 	{
 		if (_sceneController == null) new GameObject("Scene Controller");
@@ -58,8 +59,8 @@ public static class Host
 		image.color = new Color(0, 0, 0, 0);
 		image.gameObject.AddComponent<TransitionFadedSprite>().fadingSpriteObject = image;
 		_controller.prefabOfFadeTransition = image.gameObject;
-		CanvasLogoTransition logo = Prefab<CanvasLogoTransition>("prefabOfCanvasLogoTransition");
-		_controller.prefabOfCanvasLogoTransition = logo.gameObject;
+		_controller.prefabOfCanvasLogoTransition = Prefab<CanvasLogoTransition>("prefabOfCanvasLogoTransition").gameObject;
+		_controller.prefabOfGiftTransition = Prefab<SimpleCanvasTransition>("prefabOfGiftTransition").gameObject;
 		return _controller;
 	}
 
@@ -69,8 +70,8 @@ public static class Host
 	public static string FinishAfter(float _seconds)
 	{
 		Engine.Seconds(_seconds + 0.5f);
-		foreach (CanvasLogoTransition logo in new[] { Object.FindObjectOfType<CanvasLogoTransition>() })
-			if (logo != null) logo.gameObject.SendMessage("OnFinished");
+		foreach (Component effect in new Component[] { Object.FindObjectOfType<CanvasLogoTransition>(), Object.FindObjectOfType<SimpleCanvasTransition>() })
+			if (effect != null) effect.gameObject.SendMessage("OnFinished");
 		Engine.Frames(2);
 		return Application.loadedLevelName;
 	}

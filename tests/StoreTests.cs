@@ -76,7 +76,7 @@ public class StoreTests : GameTest
 		Assert.False(global::CharactersStore.instance.coinsParentObject.activeSelf);
 		Assert.Equal("Coins Store", Host.FinishAfter(0.5f));
 		Assert.Equal(CoinsStoreEntry.CharactersStore, CoinsStoreMessage.instance.entry);
-		Assert.False(CharacterSerializableData.Load("chr_batman") != null);
+		Assert.Null(CharacterSerializableData.Load("chr_batman"));
 
 		foreach (var (leave, scene) in new (System.Action, string)[] {
 			(() => global::CharactersStore.instance.OnGambleButton(), "GambleMachine"),
