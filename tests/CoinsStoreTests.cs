@@ -7,12 +7,7 @@ public class CoinsStoreTests : GameTest
 	/// <summary>The launch managers, connected to billing, then the "Coins Store" scene with a kit per pack.</summary>
 	static CoinsStoreKit[] CoinsStore()
 	{
-		Engine.Build(() =>
-		{
-			Host.Camera();
-			LaunchScene.BuildManagers();
-			Host.Transitions();
-		});
+		Host.Scene();
 		CoinsStorage.Create();
 		Engine.Frames(3);
 		Engine.Build(() =>

@@ -22,11 +22,8 @@ public class DebriefTests : GameTest
 	static DebriefPassableFullscreen PassableDebrief(PassableLevelResult _result, int _level)
 	{
 		DebriefPassableFullscreen debrief = null;
-		Engine.Build(() =>
+		Host.Scene(() =>
 		{
-			Host.Camera();
-			LaunchScene.BuildManagers();
-			Host.Transitions();
 			debrief = Host.Add<DebriefPassableFullscreen>();
 			RewardCoinsAdvancedPopup reward = Host.Prefab<RewardCoinsAdvancedPopup>();
 			reward.alignComponent = Engine.Fill(GameplayScene.Child(reward, "Align").AddComponent<AlignObjectWithTextCanvas>());
@@ -106,11 +103,8 @@ public class DebriefTests : GameTest
 		for (int i = 0; i < _taps; i++) data.DecreaseAmountOfTaps();
 		LevelSummaryMessage.GenerateLevelSummaryMessage(arcade);
 		DebriefEndlessFullscreen debrief = null;
-		Engine.Build(() =>
+		Host.Scene(() =>
 		{
-			Host.Camera();
-			LaunchScene.BuildManagers();
-			Host.Transitions();
 			debrief = Host.Add<DebriefEndlessFullscreen>();
 			debrief.scoreAlignComponent = Engine.Fill(GameplayScene.Child(debrief, "Align").AddComponent<AlignWithTextMeshTwoPoint>());
 			debrief.buttons.Add(GameplayScene.Child(debrief, "Replay").AddComponent<Animation>());
@@ -157,11 +151,8 @@ public class DebriefTests : GameTest
 		{
 			NewRun();
 			DebriefEndlessLite lite = null;
-			Engine.Build(() =>
+			Host.Scene(() =>
 			{
-				Host.Camera();
-				LaunchScene.BuildManagers();
-				Host.Transitions();
 				lite = Host.Add<DebriefEndlessLite>();
 				lite.optionsPrefab = Host.Prefab<SettingsRibbon>().gameObject;
 			});
@@ -185,11 +176,8 @@ public class DebriefTests : GameTest
 	{
 		if (_finished) AdventureLevelSerializableData.Save(new AdventureLevelSerializableData { isUnlocked = true, starsAchieved = 1 }, easy[1].filename);
 		DebriefPassableLite lite = null;
-		Engine.Build(() =>
+		Host.Scene(() =>
 		{
-			Host.Camera();
-			LaunchScene.BuildManagers();
-			Host.Transitions();
 			lite = Host.Add<DebriefPassableLite>();
 			lite.priceLabelAlignment = Engine.Fill(GameplayScene.Child(lite, "Price").AddComponent<AlignObjectWithTextMesh>());
 			lite.nextButtonComponent = Engine.Fill(GameplayScene.Child(lite, "Next button").AddComponent<Button3DSwapObject>());
@@ -241,11 +229,8 @@ public class DebriefTests : GameTest
 	{
 		Stats(4, 0);
 		RateUsCanvasPopup rate = null;
-		Engine.Build(() =>
+		Host.Scene(() =>
 		{
-			Host.Camera();
-			LaunchScene.BuildManagers();
-			Host.Transitions();
 			rate = Host.Add<RateUsCanvasPopup>();
 		});
 		bool closed = false;

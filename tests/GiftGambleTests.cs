@@ -5,19 +5,6 @@ using Xunit;
 
 public class GiftGambleTests : GameTest
 {
-	static void Launch(int _coins)
-	{
-		Engine.Build(() =>
-		{
-			new GameObject("Game Init").AddComponent<GameInit>();
-			Host.Camera();
-			LaunchScene.BuildManagers();
-			Host.Transitions();
-		});
-		Engine.Frames(1);
-		CoinsStorage.instance.SetCoins(_coins);
-	}
-
 	static GiftManager Gift()
 	{
 		GiftManager gift = null;
@@ -47,7 +34,7 @@ public class GiftGambleTests : GameTest
 	[Fact]
 	public void GiftPaysTenTapsOfTwentyFiveThenShowsTheWayBack()
 	{
-		Launch(100);
+		Host.Launch(100);
 		GameModeMessage.Create(GameMode.Endless);
 		GiftManager gift = Gift();
 		Assert.True(gift.gift.gameObject.activeSelf && !gift.backButtonAnimation.activeSelf);
@@ -72,7 +59,7 @@ public class GiftGambleTests : GameTest
 		Assert.Equal("ArcadeLevelsStore", Host.Finish());
 
 		NewRun();
-		Launch(0);
+		Host.Launch(0);
 		GameModeMessage.Create(GameMode.Passable);
 		gift = Gift();
 		Engine.Key(KeyCode.Escape);
@@ -89,7 +76,7 @@ public class GiftGambleTests : GameTest
 	/// <summary>The "GambleMachine" scene; the characters list holds every kit, as the characters store registers them.</summary>
 	static List<(CommonResultType, ConcreteResultType)> Machine(int _coins, params ConcreteResultType[] _unowned)
 	{
-		Launch(_coins);
+		Host.Launch(_coins);
 		foreach (ConcreteResultType c in System.Enum.GetValues(typeof(ConcreteResultType)))
 			if (c < ConcreteResultType.CoinsFew)
 				CharactersList.instance.listOfCharacters.Add(new CharacterItem(c, System.Array.IndexOf(_unowned, c) < 0, ChickenRarityType.Regular, CharactersFiles.GetFilenameByConcreteResultType(c)));

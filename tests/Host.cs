@@ -19,6 +19,27 @@ public static class Host
 	/// <summary>A prefab asset holding the component, its missing art filled with placeholders.</summary>
 	public static T Prefab<T>(string _name = null) where T : Component { return LaunchScene.Prefab<T>(_name); }
 
+	/// <summary>A scene with a main camera, the launch's persistent managers and a transition controller,
+	/// plus the objects the given action adds.</summary>
+	public static void Scene(System.Action _objects = null)
+	{
+		Engine.Build(() =>
+		{
+			Camera();
+			LaunchScene.BuildManagers();
+			Transitions();
+			if (_objects != null) _objects();
+		});
+	}
+
+	/// <summary>A launch: GameInit's coin storage and characters list and the managers, with the given coins.</summary>
+	public static void Launch(int _coins)
+	{
+		Scene(() => new GameObject("Game Init").AddComponent<GameInit>());
+		Engine.Frames(1);
+		CoinsStorage.instance.SetCoins(_coins);
+	}
+
 	/// <summary>The components of that type on the direct children, in order.</summary>
 	public static T[] Children<T>(Component _parent)
 	{

@@ -37,11 +37,8 @@ public class SceneTests : GameTest
 	GameModeManager Menu()
 	{
 		GameModeManager menu = null;
-		Engine.Build(() =>
+		Host.Scene(() =>
 		{
-			Host.Camera();
-			LaunchScene.BuildManagers();
-			Host.Transitions();
 			menu = Host.Add<GameModeManager>();
 			menu.unlockingScenarioComponent = Engine.Fill(menu.unlockingScenarioObjects.AddComponent<GameModeUnlockingScenario>());
 		});
@@ -96,11 +93,8 @@ public class SceneTests : GameTest
 	{
 		PlayerStatistics.Save(new StatisticsSerializableData());
 		TutorialManager tutorial = null;
-		Engine.Build(() =>
+		Host.Scene(() =>
 		{
-			Host.Camera();
-			LaunchScene.BuildManagers();
-			Host.Transitions();
 			tutorial = Host.Add<TutorialManager>();
 		});
 		LevelSummaryMessage.GenerateLevelSummaryMessage(LevelsSequence.GetEasyLevelsSequence()[0]);
@@ -123,11 +117,8 @@ public class SceneTests : GameTest
 			Host.Transitions();
 			master = Host.Add<PhoneTutorialMaster>();
 		});
-		Engine.Build(() =>
+		Host.Scene(() =>
 		{
-			Host.Camera();
-			LaunchScene.BuildManagers();
-			Host.Transitions();
 			Host.Add<OpenSceneAfterFinished>().sceneToOpen = Scenes.CalmPhoneTutor;
 		});
 		LevelSummaryMessage.GenerateLevelSummaryMessage(LevelsSequence.GetEasyLevelsSequence()[4]);

@@ -10,15 +10,7 @@ public class StoreTests : GameTest
 	/// <summary>The launch's storages and managers, then a store scene built by the given action.</summary>
 	static void Open(System.Action _scene, int _coins)
 	{
-		Engine.Build(() =>
-		{
-			new GameObject("Game Init").AddComponent<GameInit>();
-			Host.Camera();
-			LaunchScene.BuildManagers();
-			Host.Transitions();
-		});
-		Engine.Frames(1);
-		CoinsStorage.instance.SetCoins(_coins);
+		Host.Launch(_coins);
 		Engine.Build(_scene);
 		Engine.Frames(1);
 	}
