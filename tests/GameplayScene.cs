@@ -45,7 +45,7 @@ public class GameplayScene
 				s.parameters = new GameObject("Parameters").AddComponent<PassableParametersObject>();
 				s.parameters.amountOfCoins = _levelCoins;
 				s.finish = Engine.Fill(new GameObject("Finish").AddComponent<FinishTrigger>());
-				s.finish.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+				s.finish.gameObject.AddComponent<BoxCollider>();
 			}
 			Instantiator(_mode);
 			if (_more != null) _more();

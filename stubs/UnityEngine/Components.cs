@@ -116,14 +116,13 @@ namespace UnityEngine
 	}
 
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-	/// <summary>Not simulated: forces change the velocities a body keeps; nothing moves by itself.</summary>
+	/// <summary>Not simulated: forces change the velocities a body of mass 1 keeps; nothing moves by itself.</summary>
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		Vector3 _angularVelocity;
 		float _maxAngularVelocity = 7f;
 		public bool isKinematic;
-		public float mass = 1f;
 		public Vector3 angularVelocity { get { return _angularVelocity; } set { _angularVelocity = Clamp(value); } }
 		public float maxAngularVelocity { get { return _maxAngularVelocity; } set { _maxAngularVelocity = value; angularVelocity = _angularVelocity; } }
 		Vector3 Clamp(Vector3 _v) { return _v.magnitude > _maxAngularVelocity ? _v.normalized * _maxAngularVelocity : _v; }
@@ -131,9 +130,9 @@ namespace UnityEngine
 		{
 			switch (_mode)
 			{
-				case ForceMode.Force: return _f * Time.fixedDeltaTime / mass;
+				case ForceMode.Force: return _f * Time.fixedDeltaTime;
 				case ForceMode.Acceleration: return _f * Time.fixedDeltaTime;
-				case ForceMode.Impulse: return _f / mass;
+				case ForceMode.Impulse: return _f;
 				default: return _f;
 			}
 		}
@@ -147,7 +146,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 	public class BoxCollider : Collider { }
 	public struct ContactPoint
@@ -164,22 +162,20 @@ namespace UnityEngine
 		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
-	/// <summary>Legacy animation: a clip plays for its length in game time; without a clip it ends by the next frame.</summary>
+	/// <summary>Legacy animation: its clip plays for its length in game time; any other name, having no
+	/// clip here, ends by the next frame.</summary>
 	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
-		readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 		bool playing;
 		float playEnd;
 		int playFrame;
 		/// <summary>Names played so far, in order.</summary>
 		public readonly List<string> played = new List<string>();
-		public void AddClip(AnimationClip _clip, string _name) { clips[_name] = _clip; }
 		public bool Play() { return Play(clip != null ? clip.name : string.Empty); }
 		public bool Play(string _name)
 		{
-			AnimationClip c;
-			if (!clips.TryGetValue(_name, out c)) c = clip != null && clip.name == _name ? clip : null;
+			AnimationClip c = clip != null && clip.name == _name ? clip : null;
 			played.Add(_name);
 			playing = true;
 			playFrame = Engine.frame;

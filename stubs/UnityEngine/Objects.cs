@@ -117,18 +117,6 @@ namespace UnityEngine
 				if (!c.destroyed && _type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public T GetComponentInChildren<T>()
-		{
-			T own = GetComponent<T>();
-			if (own != null) return own;
-			foreach (Transform child in transform.children)
-			{
-				if (!child.gameObject.activeInHierarchy) continue;
-				T c = child.gameObject.GetComponentInChildren<T>();
-				if (c != null) return c;
-			}
-			return default(T);
-		}
 		public static GameObject Find(string _name)
 		{
 			foreach (GameObject go in Engine.SceneObjects())
@@ -149,7 +137,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		internal bool awoken, started;
 	}
@@ -195,7 +182,6 @@ namespace UnityEngine
 			foreach (Transform c in children) c._parent = this;
 		}
 		public Transform parent { get { return _parent; } set { SetParent(value, true); } }
-		public void SetParent(Transform _p) { SetParent(_p, true); }
 		public void SetParent(Transform _p, bool _worldPositionStays)
 		{
 			Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
