@@ -31,6 +31,15 @@ public class ServicesTests : GameTest
 		AdsManager.instance.ShowAbstractInterstitial();
 		Assert.NotNull(NoAdsOfferPopup.instance);
 		Assert.True(InterstitialTransition.instance == null);
+		Object.DestroyImmediate(NoAdsOfferPopup.instance.gameObject);
+		for (int request = 3; request <= 6; request++)
+		{
+			AdsManager.instance.ShowAbstractInterstitial();
+			Assert.True(NoAdsOfferPopup.instance == null);
+			Object.DestroyImmediate(InterstitialTransition.instance.gameObject);
+		}
+		AdsManager.instance.ShowAbstractInterstitial();
+		Assert.NotNull(NoAdsOfferPopup.instance);
 
 		NewRun();
 		AppodealAds.Unity.Android.AndroidAppodealClient.Offline = true;
