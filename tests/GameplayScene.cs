@@ -56,6 +56,15 @@ public class GameplayScene
 		return s;
 	}
 
+	/// <summary>A round built, started, and launched by the first tap.</summary>
+	public static GameplayScene Launched(GameMode _mode, int _levelCoins = 2, int _highscore = 0)
+	{
+		GameplayScene s = Build(_mode, _levelCoins, _highscore);
+		Engine.Frames(1);
+		TapRight();
+		return s;
+	}
+
 	static GameplayCamera Camera(Camera _camera)
 	{
 		GameplayCamera c = _camera.gameObject.AddComponent<GameplayCamera>();

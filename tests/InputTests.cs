@@ -98,9 +98,7 @@ public class InputTests : GameTest
 		Assert.Equal("ARALA", seen);
 
 		NewRun();
-		GameplayScene s = GameplayScene.Build(GameMode.Passable);
-		Engine.Frames(1);
-		GameplayScene.TapRight();
+		GameplayScene s = GameplayScene.Launched(GameMode.Passable);
 		s.hero.rigidBodyComponent.angularVelocity = new Vector3(0, 0, -6);
 		Engine.Click(new Vector3(1500, 1000));
 		Engine.Frames(1);

@@ -32,9 +32,7 @@ public class RoundTests : GameTest
 	[Fact]
 	public void PatternLoopMovesTheRearPatternAheadAndARoundBelowTheBestEndsInTheLiteDebrief()
 	{
-		GameplayScene s = GameplayScene.Build(GameMode.Endless, _highscore: 10);
-		Engine.Frames(1);
-		GameplayScene.TapRight();
+		GameplayScene s = GameplayScene.Launched(GameMode.Endless, _highscore: 10);
 		EndlessPattern rear = s.loop.next;
 		CollectableCoin coin = (CollectableCoin)rear.reinitObjects[0];
 		s.Enter(coin.coinCollider);
@@ -60,9 +58,7 @@ public class RoundTests : GameTest
 		{
 			NewRun();
 			System.IO.File.Delete(DataFile("coinsdata"));
-			GameplayScene s = GameplayScene.Build(GameMode.Passable, 2);
-			Engine.Frames(1);
-			GameplayScene.TapRight();
+			GameplayScene s = GameplayScene.Launched(GameMode.Passable, 2);
 			for (int i = 0; i < collected; i++) s.Enter(GameplayScene.Coin("Coin " + i, null).coinCollider);
 			s.finish.gameObject.SendMessage("OnTriggerEnter", s.ground);
 			Assert.False(GameplayData.instance.isHeroAlive);
@@ -87,9 +83,7 @@ public class RoundTests : GameTest
 	[Fact]
 	public void TrampolineBouncesAndScoresAndASawKillsWithBlood()
 	{
-		GameplayScene s = GameplayScene.Build(GameMode.Endless, _highscore: 50);
-		Engine.Frames(1);
-		GameplayScene.TapRight();
+		GameplayScene s = GameplayScene.Launched(GameMode.Endless, _highscore: 50);
 		Trampoline trampoline = Engine.Fill(new GameObject("Trampoline") { layer = 18 }.AddComponent<Trampoline>());
 		trampoline.verticalAcceleration = 1500;
 		s.hero.rigidBodyComponent.velocity = new Vector3(6, -12, 0);
@@ -108,9 +102,7 @@ public class RoundTests : GameTest
 	[Fact]
 	public void BombsPitsAndPlatformsActOnTheHero()
 	{
-		GameplayScene s = GameplayScene.Build(GameMode.Endless, _highscore: 50);
-		Engine.Frames(1);
-		GameplayScene.TapRight();
+		GameplayScene s = GameplayScene.Launched(GameMode.Endless, _highscore: 50);
 		Rigidbody crate = new GameObject("Crate").AddComponent<Rigidbody>();
 		crate.isKinematic = true;
 		PhysicsBomb blast = new GameObject("Blast") { layer = 15 }.AddComponent<PhysicsBomb>();

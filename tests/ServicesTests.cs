@@ -13,9 +13,7 @@ public class ServicesTests : GameTest
 	[Fact]
 	public void InterstitialTransitionShowsTheAdAndItsCloseLeadsToTheLiteDebriefAndTheSecondRequestIsTheOffer()
 	{
-		GameplayScene s = GameplayScene.Build(GameMode.Endless, _highscore: 50);
-		Engine.Frames(1);
-		GameplayScene.TapRight();
+		GameplayScene s = GameplayScene.Launched(GameMode.Endless, _highscore: 50);
 		Assert.False(AdsManager.instance.IsInterstitialIntervalReached());
 		AdsManager.instance.ShowAbstractInterstitial();
 		Assert.NotNull(InterstitialTransition.instance);
@@ -61,9 +59,7 @@ public class ServicesTests : GameTest
 	[Fact]
 	public void RewardedVideoFromTheRibbonPaysThirtyCoinsAndGivesTheControlsBack()
 	{
-		GameplayScene s = GameplayScene.Build(GameMode.Endless, _highscore: 50);
-		Engine.Frames(1);
-		GameplayScene.TapRight();
+		GameplayScene s = GameplayScene.Launched(GameMode.Endless, _highscore: 50);
 		s.Contact(s.spikes);
 		Engine.Seconds(2.5f);
 		Assert.True(AdsManager.instance.IsRewardedVideoLoaded());
