@@ -136,7 +136,10 @@ public class CharactersStoreKit : MonoBehaviour, INTERFACE_SlidingStoreItem{
 	}
 
 	void LoadNextScene(){
-		LoadLevelUsingLevelSummaryMessage ();
+		if (IsTutorialWatched ())
+			LoadLevelUsingLevelSummaryMessage ();
+		else
+			ShowTutorial ();
 	}
 
 	bool IsTutorialWatched(){

@@ -149,6 +149,10 @@ public class DebriefPassableFullscreen : MonoBehaviour
 
 	LevelSummary[] GetCorrectLevelSequence()
 	{
+		if(PassableStoreBookmark.instance.isHardMode)
+		{
+			return CylaLin.LevelsSequence.GetHardcoreLevelsSequence();
+		}
 		return CylaLin.LevelsSequence.GetEasyLevelsSequence();
 	}
 

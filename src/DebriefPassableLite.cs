@@ -306,6 +306,9 @@ public class DebriefPassableLite : MonoBehaviour {
 	}
 
 	private LevelSummary[] GetCorrectLevelSequence() {
+		if (PassableStoreBookmark.instance.isHardMode) {
+			return CylaLin.LevelsSequence.GetHardcoreLevelsSequence();
+		}
 		return CylaLin.LevelsSequence.GetEasyLevelsSequence();
 	}
 

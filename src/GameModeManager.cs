@@ -22,6 +22,11 @@ public class GameModeManager : MonoBehaviour {
 	public GameModeUnlockingScenario unlockingScenarioComponent;
 	
 	private bool isTimeForEverydayPresent = false;
+	
+	/// <summary>
+	/// Holds the calendar day of the last everyday present; joined to persistentDataPath.
+	/// </summary>
+	static string everydayPresentFilename = "/everyday_present";
 
 	
 	void Log(string _description){
@@ -73,6 +78,8 @@ public class GameModeManager : MonoBehaviour {
 		DeleteExistingBookmarks();
 		
 		StartScenario();
+		
+		ReadEverydayPresentDay();
 		
 		SendAnalytics();
 		EveryplayStopRecording();
@@ -364,8 +371,6 @@ public class GameModeManager : MonoBehaviour {
 		// mode.
 		GeneratePassableGameModeMessage();
 		
-		// isTimeForEverydayPresent is never set true here, so these buttons always go to the level
-		// stores.
 		if ( IsTimeForEverydayPresent() ){
 			
 			OpenEverydayPresentScene();
@@ -399,8 +404,16 @@ public class GameModeManager : MonoBehaviour {
 	}
 	
 	
+	void ReadEverydayPresentDay(){
+		
+		// A missing or unreadable file reads as no day at all, so it is time for the present.
+		isTimeForEverydayPresent = CylaLin.Serializer.Deserialize<DateTime>( Application.persistentDataPath + everydayPresentFilename ) != DateTime.Today;
+	}
+	
+	
 	void OpenEverydayPresentScene(){
 		
+		CylaLin.Serializer.Serialize( DateTime.Today, Application.persistentDataPath + everydayPresentFilename );
 		TransitionController.Instance.SwitchScene (Scenes.Gift);
 	}
 	

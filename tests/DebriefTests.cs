@@ -5,6 +5,7 @@ using Xunit;
 public class DebriefTests : GameTest
 {
 	static readonly LevelSummary[] easy = LevelsSequence.GetEasyLevelsSequence();
+	static readonly LevelSummary[] hard = LevelsSequence.GetHardcoreLevelsSequence();
 	static readonly LevelSummary arcade = LevelsSequence.GetEndlessLevelsSequence()[0];
 
 	static void Stats(int _launches, int _finished, bool _arcade = false, bool _hardcore = false)
@@ -19,8 +20,9 @@ public class DebriefTests : GameTest
 		PlayerStatistics.Save(stats);
 	}
 
-	static DebriefPassableFullscreen PassableDebrief(PassableLevelResult _result, int _level)
+	static DebriefPassableFullscreen PassableDebrief(PassableLevelResult _result, int _level, bool _hard = false)
 	{
+		LevelSummary[] levels = _hard ? hard : easy;
 		DebriefPassableFullscreen debrief = null;
 		Host.Scene(() =>
 		{
@@ -33,9 +35,9 @@ public class DebriefTests : GameTest
 			debrief.prefabOfRateUsPopup = Host.Prefab<RateUsCanvasPopup>().gameObject;
 		});
 		CoinsStorage.Create();
-		LevelSummaryMessage.GenerateLevelSummaryMessage(easy[_level]);
+		LevelSummaryMessage.GenerateLevelSummaryMessage(levels[_level]);
 		new GameObject("DebriefingMessageObject").AddComponent<PassableDebriefingMessage>().coinsResult = _result;
-		PassableStoreBookmark.CreatePassableStoreBookmark(_level, false, easy.Length);
+		PassableStoreBookmark.CreatePassableStoreBookmark(_level, _hard, levels.Length);
 		Engine.Frames(1);
 		return debrief;
 	}
@@ -70,6 +72,15 @@ public class DebriefTests : GameTest
 		Assert.Null(Object.FindObjectOfType<RewardCoinsAdvancedPopup>());
 		Assert.True(debrief.objOfNextButton.activeSelf);
 		Assert.Equal(30, CoinsStorage.instance.GetCoins());
+
+		NewRun();
+		debrief = PassableDebrief(PassableLevelResult.Regular, 0, true);
+		Assert.Equal(2, AdventureLevelSerializableData.Load(hard[0].filename).starsAchieved);
+		Assert.Null(AdventureLevelSerializableData.Load(hard[0].sceneName));
+		Engine.Seconds(6);
+		debrief.OnNext();
+		Assert.Equal(hard[1].sceneName, Host.Finish());
+		Assert.Equal(hard[1].filename, LevelSummaryMessage.instance.summary.filename);
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -172,9 +183,12 @@ public class DebriefTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	static DebriefPassableLite PassableLite(int _coins, bool _finished, bool _noSkipping = false)
+	/// <summary>The lite debrief of the second adventure level, or of the last hardcore one.</summary>
+	static DebriefPassableLite PassableLite(int _coins, bool _finished, bool _noSkipping = false, bool _hard = false)
 	{
-		if (_finished) AdventureLevelSerializableData.Save(new AdventureLevelSerializableData { isUnlocked = true, starsAchieved = 1 }, easy[1].filename);
+		LevelSummary[] levels = _hard ? hard : easy;
+		int level = _hard ? hard.Length - 1 : 1;
+		if (_finished) AdventureLevelSerializableData.Save(new AdventureLevelSerializableData { isUnlocked = true, starsAchieved = 1 }, levels[level].filename);
 		DebriefPassableLite lite = null;
 		Host.Scene(() =>
 		{
@@ -185,8 +199,8 @@ public class DebriefTests : GameTest
 		});
 		CoinsStorage.Create();
 		CoinsStorage.instance.SetCoins(_coins);
-		LevelSummaryMessage.GenerateLevelSummaryMessage(easy[1]);
-		PassableStoreBookmark.CreatePassableStoreBookmark(1, false, easy.Length);
+		LevelSummaryMessage.GenerateLevelSummaryMessage(levels[level]);
+		PassableStoreBookmark.CreatePassableStoreBookmark(level, _hard, levels.Length);
 		Engine.Frames(1);
 		return lite;
 	}
@@ -221,6 +235,11 @@ public class DebriefTests : GameTest
 			Assert.Same(lite.inactiveNextSprite, lite.nextBtnSpriteRenderer.sprite);
 			Assert.False(lite.priceLabelAlignment.gameObject.activeSelf);
 		}
+
+		NewPlayer();
+		PassableLite(0, true, false, true).OnNext();
+		Assert.Contains("This level is the last", Engine.Output);
+		Assert.Equal("HardcoreLevelsStore", Host.Finish());
 		Assert.Empty(Engine.Exceptions);
 	}
 

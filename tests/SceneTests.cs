@@ -47,7 +47,7 @@ public class SceneTests : GameTest
 	}
 
 	[Fact]
-	public void MenuUnlocksArcadeAfterSixLevelsAndItsButtonsLeadToTheStores()
+	public void MenuUnlocksArcadeAfterSixLevelsAndItsButtonsOpenTheGiftOnceADayThenTheStores()
 	{
 		StatisticsSerializableData stats = new StatisticsSerializableData();
 		stats.SetLevelsFinishedCount(6);
@@ -65,7 +65,7 @@ public class SceneTests : GameTest
 		Assert.Contains("OpenURL: https://www.facebook.com/examplestudio/", Engine.Output);
 		menu.OnEndlessButton();
 		Assert.Equal(GameMode.Endless, GameModeMessage.instance.currentGameMode);
-		Assert.Equal("ArcadeLevelsStore", Host.Finish());
+		Assert.Equal("Gift", Host.Finish());
 
 		NewRun();
 		menu = Menu();
@@ -75,6 +75,11 @@ public class SceneTests : GameTest
 		menu.OnAdventureButton();
 		Assert.Equal(GameMode.Passable, GameModeMessage.instance.currentGameMode);
 		Assert.Equal("PassableLevelsStore", Host.Finish());
+
+		Serializer.Serialize(System.DateTime.Today.AddDays(-1), DataFile("everyday_present"));
+		NewRun();
+		Menu().OnAdventureButton();
+		Assert.Equal("Gift", Host.Finish());
 
 		NewRun();
 		Engine.Build(LaunchScene.BuildManagers);
@@ -86,25 +91,6 @@ public class SceneTests : GameTest
 		Engine.Frames(1);
 		Assert.True(Engine.QuitRequested);
 		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
-	public void TutorialScreenMarksTheTutorialWatchedAndStartsTheLevel()
-	{
-		PlayerStatistics.Save(new StatisticsSerializableData());
-		TutorialManager tutorial = null;
-		Host.Scene(() =>
-		{
-			tutorial = Host.Add<TutorialManager>();
-		});
-		LevelSummaryMessage.GenerateLevelSummaryMessage(LevelsSequence.GetEasyLevelsSequence()[0]);
-		Engine.Frames(1);
-		Assert.True(PlayerStatistics.GetData().IsTutorialWatched());
-		Assert.False(tutorial.closeButton.activeSelf);
-		Engine.Seconds(1.1f);
-		Assert.True(tutorial.closeButton.activeSelf);
-		tutorial.OnTouch();
-		Assert.Equal("plvl_straign_outta_cooptown", Host.Finish());
 	}
 
 	[Fact]

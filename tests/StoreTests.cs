@@ -53,6 +53,9 @@ public class StoreTests : GameTest
 		Assert.True(CharactersList.instance.GetCharacterItemByConcreteType(ConcreteResultType.ChickenPale).isOwned);
 		Assert.Equal("100", global::CharactersStore.instance.coinsUI.text);
 		Assert.True(kits[1].AcceptButtonAnimation.activeSelf);
+		StatisticsSerializableData watched = new StatisticsSerializableData();
+		watched.IsTutorialWatched(true);
+		PlayerStatistics.Save(watched);
 		LevelSummaryMessage.GenerateLevelSummaryMessage(easy[3]);
 		kits[1].OnPlayButton();
 		Assert.Same(kits[1].avatarPrefab, AvatarMessage.instance.avatarPrefab);
@@ -80,6 +83,30 @@ public class StoreTests : GameTest
 			leave();
 			Assert.Equal(scene, Host.Finish());
 		}
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void NewPlayersPlayShowsTheTutorialScreenWhichMarksItWatchedAndStartsTheLevel()
+	{
+		TutorialManager tutorial = null;
+		Engine.RegisterScene("Tutorial Screen", () =>
+		{
+			Host.Camera();
+			Host.Transitions();
+			tutorial = Host.Add<TutorialManager>();
+		});
+		CharactersStoreKit[] kits = CharactersStore(0);
+		PlayerStatistics.Save(new StatisticsSerializableData());
+		LevelSummaryMessage.GenerateLevelSummaryMessage(easy[0]);
+		kits[0].OnPlayButton();
+		Assert.Equal("Tutorial Screen", Host.Finish());
+		Assert.True(PlayerStatistics.GetData().IsTutorialWatched());
+		Assert.False(tutorial.closeButton.activeSelf);
+		Engine.Seconds(1.1f);
+		Assert.True(tutorial.closeButton.activeSelf);
+		tutorial.OnTouch();
+		Assert.Equal(easy[0].sceneName, Host.Finish());
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -197,8 +224,8 @@ public class StoreTests : GameTest
 	{
 		LevelsStore(LevelsType.Hardcore, 200);
 		Assert.Equal(8, LevelItemsObserver.instance.items.Count);
-		Assert.Equal("hlvl_smashy_wall", Passable(0).summary.filename);
-		Assert.Equal("hlvl_momentum", Passable(7).summary.filename);
+		Assert.Equal(("hlvl_smashy_wall", "hardcore_hlvl_smashy_wall"), (Passable(0).summary.sceneName, Passable(0).summary.filename));
+		Assert.Equal("hlvl_momentum", Passable(7).summary.sceneName);
 		Assert.True(Passable(0).isAvailable && !Passable(0).isUnlocked && Passable(0).isSelected);
 		Passable(0).OnPurchaseButton();
 		Assert.True(Passable(0).isUnlocked);
@@ -210,6 +237,10 @@ public class StoreTests : GameTest
 		CharactersStore(0);
 		global::CharactersStore.instance.OnHomeButton();
 		Assert.Equal("HardcoreLevelsStore", Host.Finish());
+
+		NewRun();
+		LevelsStore(LevelsType.Chicken, 0);
+		Assert.Single(PassableLevelStorePostprocess.instance.passableItems, i => i.isUnlocked);
 		Assert.Empty(Engine.Exceptions);
 	}
 }

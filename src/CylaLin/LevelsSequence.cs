@@ -138,10 +138,15 @@ public class LevelsSequence : MonoBehaviour {
 	}//end GetEndlessLevelsSequence
 
 	/// <summary>
-	/// The "hlvl_" entries of the easy list, in their order: 8 entries, one page of 8.
+	/// The "hlvl_" entries of the easy list, in their order: 8 entries, one page of 8. Scenes,
+	/// titles and prices stay; each is saved under "hardcore_" + its file name, apart from the
+	/// adventure's own save.
 	/// </summary>
 	public static LevelSummary[] GetHardcoreLevelsSequence(){
-		return System.Array.FindAll( GetEasyLevelsSequence(), _level => _level.filename.StartsWith( "hlvl_" ) );
+		LevelSummary[] l = System.Array.FindAll( GetEasyLevelsSequence(), _level => _level.filename.StartsWith( "hlvl_" ) );
+		foreach( LevelSummary _level in l )
+			_level.filename = "hardcore_" + _level.filename;
+		return l;
 	}//end GetHardcoreLevelsSequence
 	
 	
