@@ -208,7 +208,7 @@ public class QualityController : MonoBehaviour
 	void GatherSessionFps()
 	{
 		// Slow-motion and paused frames are excluded because they would skew the average.
-		if ((_isGatheringEnabled == false) || (GameplayData.instance.GetGameSpeed() != 1))
+		if ((_isGatheringEnabled == false) || (GameplayData.instance.GetGameSpeed() != 1) || (Time.timeScale == 0))
 			return;
 
 		_frameCount++;

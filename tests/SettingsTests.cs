@@ -37,14 +37,18 @@ public class SettingsTests : GameTest
 	}
 
 	[Fact]
-	public void QualityStepsDownOnSlowEndlessRoundsAndUpOnFastOnes()
+	public void QualityStepsDownOnSlowEndlessRoundsAndUpOnFastOnesLeavingPausesOut()
 	{
 		foreach (var (frame, level) in new[] { (1f / 30f, 2), (1f / 120f, 4) })
 		{
 			NewRun();
 			GameplayScene.Build(GameMode.Endless);
 			Engine.Frames(1);
-			Engine.Seconds(2, frame);
+			Engine.Seconds(1, frame);
+			PauseButton.instance.Pause();
+			Engine.Seconds(6, frame);
+			NavigationPopup.instance.gameObject.SendMessage("OnPopdown");
+			Engine.Seconds(1, frame);
 			TransitionController.Instance.SwitchScene(Scenes.ArcadeLevelsStore);
 			Assert.Equal("ArcadeLevelsStore", Host.Finish());
 			Assert.Equal(level, QualitySettings.GetQualityLevel());
