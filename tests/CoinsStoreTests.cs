@@ -46,7 +46,7 @@ public class CoinsStoreTests : GameTest
 		{
 			AndroidInAppPurchaseManager.PayNextPurchase();
 			kit.OnPurchaseButton();
-			Engine.Frames(1);
+			Engine.Frames(2);
 			total += coins;
 			Assert.Equal(total, CoinsStorage.instance.GetCoins());
 			Assert.Equal(total.ToString(), global::CoinsStore.instance.coinsLabel.text);

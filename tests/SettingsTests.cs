@@ -61,12 +61,13 @@ public class SettingsTests : GameTest
 	}
 
 	[Fact]
-	public void SoundSwitchesAreSavedAndAppliedOnTheNextLaunchAndRestoreGoesToBilling()
+	public void SoundSwitchesAreSavedAndAppliedOnTheNextLaunchAndRestorePaysAnUnconsumedPackOnce()
 	{
 		SettingsRibbon ribbon = null;
 		Engine.Build(() =>
 		{
 			LaunchScene.BuildManagers();
+			CoinsStorage.Create();
 			ribbon = Host.Add<SettingsRibbon>();
 		});
 		Engine.Frames(2);
@@ -81,8 +82,13 @@ public class SettingsTests : GameTest
 		AndroidInAppPurchaseManager.PayNextPurchase();
 		CylaLin.BillingManager.instance.PurchaseNoAds();
 		Engine.Frames(1);
+		AndroidInAppPurchaseManager.Client.Inventory.Purchases.Add(new GooglePurchaseTemplate { SKU = "coinpack_smallest", State = GooglePurchaseState.PURCHASED });
 		ribbon.OnRestoreButton();
 		Assert.Contains("AndroidMessage: Product Restored: no_ads_purchase", Engine.Output);
+		Engine.Frames(1);
+		ribbon.OnRestoreButton();
+		Assert.Equal(1500, CoinsStorage.instance.GetCoins());
+		Assert.Equal("no_ads_purchase", Assert.Single(AndroidInAppPurchaseManager.Client.Inventory.Purchases).SKU);
 		ribbon.OnBackButton();
 		Assert.Contains("close", ribbon.settingsAnimator.triggers);
 

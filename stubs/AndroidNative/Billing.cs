@@ -2,6 +2,7 @@
 // inventory). No store is reached: products have no price (0, no currency), and a purchase answers
 // unpaid (a failed result) unless a test's own call to PayNextPurchase set it to pay. Paid products stay
 // in the store account's inventory until consumed, across launches; only a test marks one refunded.
+// As the store does, a consume takes effect on a later frame, like purchases and product details.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -89,5 +90,5 @@ public class AndroidInAppPurchaseManager
 			if (ActionProductPurchased != null) ActionProductPurchased(result);
 		});
 	}
-	public void Consume(string _sku) { Inventory.Purchases.RemoveAll(p => p.SKU == _sku); }
+	public void Consume(string _sku) { Engine.Later(() => Inventory.Purchases.RemoveAll(p => p.SKU == _sku)); }
 }
