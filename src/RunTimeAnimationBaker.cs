@@ -55,7 +55,7 @@ public class RunTimeAnimationBaker : MonoBehaviour
 
 	private void BakeKeysFromTargetTransform(float _time)
 	{
-		AddTransformKey(_time, targetTransform.localPosition, targetTransform.rotation);
+		AddTransformKey(_time, targetTransform.localPosition, targetTransform.localRotation);
 	}
 
 	private void AddTransformKey(float _time, Vector3 _position, Quaternion rotation)

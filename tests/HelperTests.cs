@@ -40,18 +40,20 @@ public class HelperTests : GameTest
 	}
 
 	[Fact]
-	public void BakerWritesTheSamplesIntoTheClipOnF()
+	public void BakerWritesTheLocalSamplesIntoTheClipOnF()
 	{
 		RunTimeAnimationBaker baker = new GameObject("Baker").AddComponent<RunTimeAnimationBaker>();
 		baker._clip = new AnimationClip();
 		baker.interval = 0.1f;
-		baker.targetTransform = new GameObject("Target").transform;
+		baker.targetTransform = new GameObject("Wing").transform;
+		baker.targetTransform.SetParent(new GameObject("Body") { transform = { rotation = Quaternion.Euler(0, 90, 0) } }.transform, false);
 		Engine.Frames(1);
 		Engine.Seconds(0.45f);
 		Press(KeyCode.F);
 		Engine.Seconds(0.2f);
 		Assert.Equal(7, baker._clip.curves.Count);
 		Assert.Equal(5, baker._clip.curves["/Transform.localPosition.x"].keys.Count);
+		Assert.All(baker._clip.curves["/Transform.localRotation.y"].keys, k => Assert.Equal(0f, k.Value));
 	}
 
 	[Fact]
