@@ -114,8 +114,12 @@ public class HelperTests : GameTest
 	[Fact]
 	public void AdsRibbonHarnessShowsEachLayoutAndHides()
 	{
-		AdsRibbon ribbon = Host.Add<AdsRibbon>();
-		new GameObject("Harness").AddComponent<AdsRibbon_TEST>().adsRibbon = ribbon;
+		AdsRibbon ribbon = null;
+		Engine.Build(() =>
+		{
+			ribbon = Host.Add<AdsRibbon>();
+			new GameObject("Harness").AddComponent<AdsRibbon_TEST>().adsRibbon = ribbon;
+		});
 		Engine.Frames(1);
 		Press(KeyCode.Alpha3);
 		Engine.Seconds(0.5f);
@@ -129,14 +133,19 @@ public class HelperTests : GameTest
 		Press(KeyCode.Alpha1);
 		Engine.Seconds(0.3f);
 		Assert.True(ribbon.objOfNoadsButton.activeSelf);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
 	public void EndlessDebriefHarnessShowsAndHides()
 	{
-		DebriefEndlessLite debrief = Host.Add<DebriefEndlessLite>();
-		debrief.buttons.Add(GameplayScene.Child(debrief, "Replay"));
-		new GameObject("Harness").AddComponent<DebriefEndlessLite_TEST>().debrief = debrief;
+		DebriefEndlessLite debrief = null;
+		Engine.Build(() =>
+		{
+			debrief = Host.Add<DebriefEndlessLite>();
+			debrief.buttons.Add(GameplayScene.Child(debrief, "Replay"));
+			new GameObject("Harness").AddComponent<DebriefEndlessLite_TEST>().debrief = debrief;
+		});
 		Engine.Frames(1);
 		Engine.Seconds(0.1f);
 		Assert.True(debrief.buttons[0].activeSelf);
@@ -145,16 +154,21 @@ public class HelperTests : GameTest
 		Press(KeyCode.A);
 		Engine.Seconds(0.1f);
 		Assert.True(debrief.buttons[0].activeSelf);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
 	public void PassableDebriefHarnessShowsAndHides()
 	{
-		DebriefPassableLite debrief = Host.Add<DebriefPassableLite>();
-		debrief.buttons.Add(GameplayScene.Child(debrief, "Next"));
-		debrief.priceLabelAlignment = Engine.Fill(GameplayScene.Child(debrief, "Price").AddComponent<AlignObjectWithTextMesh>());
-		debrief.nextButtonComponent = Engine.Fill(GameplayScene.Child(debrief, "Next button").AddComponent<Button3DSwapObject>());
-		new GameObject("Harness").AddComponent<DebriefPassableLite_TEST>().debriefObject = debrief;
+		DebriefPassableLite debrief = null;
+		Engine.Build(() =>
+		{
+			debrief = Host.Add<DebriefPassableLite>();
+			debrief.buttons.Add(GameplayScene.Child(debrief, "Next"));
+			debrief.priceLabelAlignment = Engine.Fill(GameplayScene.Child(debrief, "Price").AddComponent<AlignObjectWithTextMesh>());
+			debrief.nextButtonComponent = Engine.Fill(GameplayScene.Child(debrief, "Next button").AddComponent<Button3DSwapObject>());
+			new GameObject("Harness").AddComponent<DebriefPassableLite_TEST>().debriefObject = debrief;
+		});
 		Engine.Frames(1);
 		Assert.False(debrief.nextButtonComponent.isActive);
 		Press(KeyCode.Alpha1);
@@ -162,6 +176,7 @@ public class HelperTests : GameTest
 		Assert.True(debrief.panelAnimation.gameObject.activeSelf && debrief.buttons[0].activeSelf);
 		Press(KeyCode.Space);
 		Assert.False(debrief.panelAnimation.gameObject.activeSelf || debrief.buttons[0].activeSelf);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
