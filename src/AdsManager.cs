@@ -317,12 +317,16 @@ public class AdsManager : MonoBehaviour
 
 	public void OnInterstitialTransitionFinished()
 	{
-		// Shown only if still loaded when the transition animation ends; otherwise nothing is
-		// shown here.
+		// Shown only if still loaded when the transition animation ends; otherwise it is handled
+		// as closed, so the transition goes and the game goes on.
 		if( AdsService.instance.IsInterstitialLoaded() )
 		{
             Debug.Log("SHOW INTERSTITIAL");
 			AdsService.instance.ShowInterstitial();
+		}
+		else
+		{
+			OnInterstitialClosed();
 		}
 	}
 
@@ -469,10 +473,12 @@ public class AdsManager : MonoBehaviour
 
 	void Update()
 	{
+		#if UNITY_EDITOR
 		if( Input.GetKeyDown( KeyCode.Alpha0 ) )
 		{
 			RewardCoins();
 		}
+		#endif
 	}
 
 	public void OnInterstitialLoaded()

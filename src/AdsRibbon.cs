@@ -17,7 +17,7 @@ public class AdsRibbon : MonoBehaviour {
 	public Transform pointOfRightAds;
 	
 	/// <summary>
-	/// Held so Hide can stop a reveal still in progress.
+	/// Held so Hide, or the next show, can stop a reveal still in progress.
 	/// </summary>
 	private IEnumerator show_ads_coroutine = null;
 	
@@ -39,6 +39,10 @@ public class AdsRibbon : MonoBehaviour {
 	// Publick functions
 	public void ShowNoAdsOnly(){
 		
+		if (show_ads_coroutine != null) {
+			StopCoroutine(show_ads_coroutine);
+		}
+		
 		show_ads_coroutine = Show_Ads_Coroutine(true, false);
 		StartCoroutine(show_ads_coroutine);
 	}
@@ -46,12 +50,20 @@ public class AdsRibbon : MonoBehaviour {
 	
 	public void ShowVideoOnly(){
 		
+		if (show_ads_coroutine != null) {
+			StopCoroutine(show_ads_coroutine);
+		}
+		
 		show_ads_coroutine = Show_Ads_Coroutine(false, true);
 		StartCoroutine(show_ads_coroutine);
 	}
 	
 	
 	public void ShowNoadsWithVideo(){
+		
+		if (show_ads_coroutine != null) {
+			StopCoroutine(show_ads_coroutine);
+		}
 		
 		show_ads_coroutine = Show_Ads_Coroutine(true, true);
 		StartCoroutine(show_ads_coroutine);
@@ -82,11 +94,13 @@ public class AdsRibbon : MonoBehaviour {
 		}
 		else if (enableNoAds){
 			
+			objOfVideoButtons.SetActive(false);
 			objOfNoadsButton.transform.position = pointOfMiddleAds.position;
 			objOfNoadsButton.SetActive(true);
 		}
 		else if (enableVideo){
 			
+			objOfNoadsButton.SetActive(false);
 			objOfVideoButtons.transform.position = pointOfMiddleAds.position;
 			objOfVideoButtons.SetActive(true);
 		}

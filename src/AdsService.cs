@@ -12,7 +12,10 @@ public class AdsService : MonoBehaviour
 	void Awake()
 	{
 		Singleton();
-		InitializeClient();
+		if (instance == this)
+		{
+			InitializeClient();
+		}
 	}
 
 	void Singleton()

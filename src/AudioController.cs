@@ -430,10 +430,15 @@ public class AudioController : MonoBehaviour
 
     /// <summary>
     /// Volume is reset to 1 because a fade-out may have left it near zero; a fade still running
-    /// would keep lowering it, so stop it before replaying.
+    /// would keep lowering it, so it is stopped before replaying.
     /// </summary>
     public void PlayDynamicMusic()
 	{
+		if (coroutineDynamicMusic != null)
+		{
+			StopCoroutine(coroutineDynamicMusic);
+		}
+
 		dynamicMusicSource.clip = dynamicMusicClip;
 		dynamicMusicSource.volume = 1;
         dynamicMusicSource.Play();
@@ -456,6 +461,11 @@ public class AudioController : MonoBehaviour
 
 	public void PlayGamblingMusic()
 	{
+		if (coroutineGamblingMusic != null)
+		{
+			StopCoroutine(coroutineGamblingMusic);
+		}
+
 		amusementMusicSource.clip = gamblingMusicLoop;
 		amusementMusicSource.volume = 1;
 		amusementMusicSource.Play();
@@ -474,6 +484,11 @@ public class AudioController : MonoBehaviour
 
 	public void PlayCharacterStoreMusic()
 	{
+		if (coroutineCharacterStoreMusic != null)
+		{
+			StopCoroutine(coroutineCharacterStoreMusic);
+		}
+
         characterStoreSource.clip = chickenStoreMusicClip;
 		characterStoreSource.volume = 1;
         characterStoreSource.Play();
@@ -492,6 +507,11 @@ public class AudioController : MonoBehaviour
 
 	public void PlayTutorialMusic()
 	{
+		if (coroutineTutorMusic != null)
+		{
+			StopCoroutine(coroutineTutorMusic);
+		}
+
 		relaxMusicSource.clip = tutorialMusicClip;
 		relaxMusicSource.volume = 1;
 		relaxMusicSource.Play();

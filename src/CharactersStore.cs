@@ -226,7 +226,10 @@ public class CharactersStore : MonoBehaviour
 
     void StopCharactersStoreMusic()
     {
-        AudioController.instance.StopCharacterStoreMusic();
+        if (AudioController.instance != null)
+        {
+            AudioController.instance.StopCharacterStoreMusic();
+        }
     }
 
     void ProcessSoundOnExit()

@@ -69,16 +69,17 @@ public class CoinsStore : MonoBehaviour {
 
 
 	public void OnBackButton(){
-		StopStoreMusic ();
-
 		if (PurchasingProcessPopup.instance == null) {
+			StopStoreMusic ();
 			PlayButtonSound ();
 			LoadSceneUsingEntryMessage ();
 		}
 	}
 
 	void PlayButtonSound(){
-		AudioController.instance.PlayUIButtonClick ();
+		if(AudioController.instance!=null){
+			AudioController.instance.PlayUIButtonClick ();
+		}
 	}
 
 	void StopStoreMusic(){

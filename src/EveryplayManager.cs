@@ -16,9 +16,11 @@ public class EveryplayManager : MonoBehaviour {
     void Awake()
     {
         Singleton();
-        // Runs on duplicates too, before DestroyImmediate removes them, so the handler may be
-        // added more than once.
-        HandleEveryplayCallbacks();
+        // Only the surviving instance adds the handler; a duplicate is already destroyed.
+        if (instance == this)
+        {
+            HandleEveryplayCallbacks();
+        }
     }
 
     void Singleton()

@@ -234,7 +234,7 @@ public class GameServiceClientAndroid  : IGameServiceClient
 
 	void SighDialogComplete( AndroidDialogResult res ) 
 	{
-		if( res == AndroidDialogResult.YES ) 
+		if( res == AndroidDialogResult.YES && GooglePlayManager.Instance.deviceGoogleAccountList.Count > 0 ) 
 		{
 			Singleton<GooglePlayConnection>.Instance.Connect(  GooglePlayManager.Instance.deviceGoogleAccountList[0]  );
 		}

@@ -159,13 +159,15 @@ public class Intro : MonoBehaviour
     public void OnSceneBFinished()
     {
         Debug.Log("Finished.");
-        LoadNextScene();
+        if (!isTouched)
+        {
+            OnTouch();
+        }
     }
 
     /// <summary>
-    /// Can be reached twice: once from a skip and once when sceneB finishes. Nothing here guards
-    /// against a second SwitchScene call. Without a TransitionController nothing happens, and the
-    /// music keeps playing.
+    /// Reached once, from a skip or when sceneB finishes, whichever comes first. Without a
+    /// TransitionController nothing happens, and the music keeps playing.
     /// </summary>
     void LoadNextScene()
     {

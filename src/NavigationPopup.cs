@@ -99,12 +99,14 @@ public class NavigationPopup : MonoBehaviour, IDestroyingDelegate
 
     public void Levels()
     {
-		// Restores normal speed before switching, so the next scene does not inherit a paused or
-		// slowed time scale.
-		Time.timeScale = 1;
-        LoadStoreUsingGameModeMessage();
-		PlayButtonSound();
-        Debug.Log("levels");
+		if (isActive == true) {
+			// Restores normal speed before switching, so the next scene does not inherit a paused
+			// or slowed time scale.
+			Time.timeScale = 1;
+			LoadStoreUsingGameModeMessage();
+			PlayButtonSound();
+			Debug.Log("levels");
+		}
     }
 
     private void LoadStoreUsingGameModeMessage()

@@ -13,13 +13,14 @@ public class NoAdsOfferPopup : MonoBehaviour
 
     /// <summary>
     /// Each decline moves one step along Standart, Special, SuperSpecial; only a decline in
-    /// SuperSpecial closes the popup.
+    /// SuperSpecial closes the popup. Once Closed, declines are ignored.
     /// </summary>
     enum State
     {
         Standart,
         Special,
-        SuperSpecial
+        SuperSpecial,
+        Closed
     }
 
     State _state;
@@ -113,6 +114,7 @@ public class NoAdsOfferPopup : MonoBehaviour
     /// </summary>
     public void ClosePurchased ()
     {
+        _state = State.Closed;
         PlayPurchasingAnimation ();
         StartCoroutine (Destroying_Coroutine (1.8f));
         NotifyAdsManagerAboutInterstitialEnd ();
@@ -194,6 +196,7 @@ public class NoAdsOfferPopup : MonoBehaviour
     /// </summary>
     void Close ()
     {
+        _state = State.Closed;
         PlayTransitionOutSound ();
         PlayButtonSound();
         PlayHidingAnimation ();

@@ -94,8 +94,8 @@ public class RewardCoinsAdvancedPopup : MonoBehaviour, IDestroyingDelegate
 		int _actualCoinsValue = CoinsStorage.instance.GetCoins();
 		uiCoinsValue = _actualCoinsValue;
 
-		// Storage gets a fixed 30 at once and is saved, so skipping the animation cannot lose the
-		// reward.
+		// Storage gets the whole amount at once and is saved, so skipping the animation cannot
+		// lose the reward.
 		AddCoinsToStorage ();
 
 		yield return new WaitForSeconds ( 0.4f );
@@ -173,7 +173,7 @@ public class RewardCoinsAdvancedPopup : MonoBehaviour, IDestroyingDelegate
 
 	void AddCoinsToStorage()
 	{
-		CoinsStorage.instance.AddCoins ( 30 );
+		CoinsStorage.instance.AddCoins ( amountOfCoinsToReward );
 		Save ();
 	}
 	

@@ -85,10 +85,12 @@ public class SlidingStore : MonoBehaviour
         //Select current prefab
             if (i == indexOfCurrentItem){
                 currentItem = items[i];
+                items[i].IsSelected = true;
                 items[i].SelectPrefab();
             }
         }
 
+        ChangeCameraPivotTarget();
     }
 
     //we set the positions to all items and we spawn the prefabs
@@ -103,7 +105,7 @@ public class SlidingStore : MonoBehaviour
             //we set position of item according to index
             float offset = items[i].offset;
             items[i].SetPosition(new Vector3((posx + ItemsDistance) + lastXpos + offset, posy, posz));
-            lastXpos = items[i].GetPosition().x;
+            lastXpos = items[i].GetPosition().x - posx;
             items[i].SetPositionTarget(items[i].GetPosition());
             items[i].SetMovingSnapDistance(movingSnapDistance);
             //we spawn item based on item prefab

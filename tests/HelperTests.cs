@@ -132,7 +132,7 @@ public class HelperTests : GameTest
 		Assert.True(ribbon.objOfVideoButtons.activeSelf && !ribbon.objOfNoadsButton.activeSelf);
 		Press(KeyCode.Alpha1);
 		Engine.Seconds(0.3f);
-		Assert.True(ribbon.objOfNoadsButton.activeSelf);
+		Assert.True(ribbon.objOfNoadsButton.activeSelf && !ribbon.objOfVideoButtons.activeSelf);
 		Assert.Empty(Engine.Exceptions);
 	}
 

@@ -30,12 +30,18 @@ public class ServicesTests : GameTest
 		Assert.NotNull(NoAdsOfferPopup.instance);
 		Assert.True(InterstitialTransition.instance == null);
 		Object.DestroyImmediate(NoAdsOfferPopup.instance.gameObject);
-		for (int request = 3; request <= 6; request++)
+		for (int request = 3; request <= 5; request++)
 		{
 			AdsManager.instance.ShowAbstractInterstitial();
 			Assert.True(NoAdsOfferPopup.instance == null);
 			Object.DestroyImmediate(InterstitialTransition.instance.gameObject);
 		}
+		AdsManager.instance.ShowAbstractInterstitial();
+		AppodealAds.Unity.Android.AndroidAppodealClient.Offline = true;
+		InterstitialTransition.instance.gameObject.SendMessage("OnFinished");
+		Engine.Frames(1);
+		Assert.True(InterstitialTransition.instance == null);
+		Assert.NotNull(DebriefEndlessLite.instance);
 		AdsManager.instance.ShowAbstractInterstitial();
 		Assert.NotNull(NoAdsOfferPopup.instance);
 

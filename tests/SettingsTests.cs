@@ -101,4 +101,26 @@ public class SettingsTests : GameTest
 		Assert.False(AudioController.instance.characterSource.gameObject.activeSelf);
 		Assert.True(AudioController.instance.amusementMusicSource.gameObject.activeSelf);
 	}
+
+	[Fact]
+	public void MusicStartedAgainWhileItFadesOutKeepsPlaying()
+	{
+		Engine.Build(LaunchScene.BuildManagers);
+		Engine.Frames(1);
+		AudioController audio = AudioController.instance;
+		foreach (var (stop, play, source) in new (System.Action, System.Action, AudioSource)[] {
+			(audio.StopDynamicMusic, audio.PlayDynamicMusic, audio.dynamicMusicSource),
+			(audio.StopTutorialMusic, audio.PlayTutorialMusic, audio.relaxMusicSource),
+			(audio.StopCharacterStoreMusic, audio.PlayCharacterStoreMusic, audio.characterStoreSource),
+			(audio.StopGamblingMusic, audio.PlayGamblingMusic, audio.amusementMusicSource) })
+		{
+			play();
+			stop();
+			Engine.Frames(2);
+			play();
+			Engine.Seconds(2);
+			Assert.True(source.isPlaying);
+			Assert.Equal(1, source.volume);
+		}
+	}
 }

@@ -15,7 +15,7 @@ public class StoreTests : GameTest
 		Engine.Frames(1);
 	}
 
-	static CharactersStoreKit[] CharactersStore(int _coins)
+	static CharactersStoreKit[] CharactersStore(int _coins, System.Action<SlidingStore> _sliding = null)
 	{
 		Open(() =>
 		{
@@ -32,6 +32,7 @@ public class StoreTests : GameTest
 				kit.avatarPrefab = Host.Prefab<StandartCharacterAvatar>("Avatar " + i);
 				sliding.items[i] = new SlidingStoreItem { prefab = kit.gameObject };
 			}
+			if (_sliding != null) _sliding(sliding);
 		}, _coins);
 		return Host.Children<CharactersStoreKit>(SlidingStore.instance);
 	}
@@ -84,6 +85,27 @@ public class StoreTests : GameTest
 			Assert.Equal(scene, Host.Finish());
 		}
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void SlidingStoreSpacesItemsFromItsPlaceAndTurnsTheCameraBackWhenShownAgain()
+	{
+		CharactersStoreKit[] kits = CharactersStore(0, _s =>
+		{
+			_s.transform.position = new Vector3(5, 0, 0);
+			_s.ItemsDistance = 10;
+			_s.ItemsSlidingSpeed = 10;
+			_s.movingSnapDistance = 0.01f;
+		});
+		Assert.Equal(10, kits[1].transform.position.x - kits[0].transform.position.x, 3);
+		Assert.Equal(10, kits[2].transform.position.x - kits[1].transform.position.x, 3);
+		SlidingStore.instance.SwipeLeft();
+		Engine.Seconds(1);
+		Assert.Equal(kits[1].transform.position, SlidingStore.instance.cameraPivot.position);
+		SlidingStore.instance.gameObject.SetActive(false);
+		SlidingStore.instance.gameObject.SetActive(true);
+		Engine.Seconds(1);
+		Assert.Equal(kits[0].transform.position, SlidingStore.instance.cameraPivot.position);
 	}
 
 	[Fact]

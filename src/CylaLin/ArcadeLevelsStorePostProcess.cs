@@ -94,9 +94,9 @@ namespace CylaLin
         }
 
         /// <summary>
-        /// Unlocks and marks as new every locked item before the highest unlocked index. For
-        /// example, if 0 and 4 are unlocked, items 1 to 3 are unlocked. With nothing unlocked, last
-        /// stays 0 and nothing changes.
+        /// Unlocks and marks as new every locked item before the highest unlocked index, which is
+        /// kept as the last unlocked item. For example, if 0 and 4 are unlocked, items 1 to 3 are
+        /// unlocked. With nothing unlocked, last stays 0 and nothing changes.
         /// </summary>
         void MakeAvailableBetweenUnlocked ()
         {
@@ -118,6 +118,8 @@ namespace CylaLin
                     arcadeItems[i].MarkAsNew();
                 }
             }
+
+            _lastUnlockedItem = last;
         }
 
         /// <summary>
@@ -156,8 +158,7 @@ namespace CylaLin
         }
 
         /// <summary>
-        /// _lastUnlockedItem is set only by UnlockNextLockedLevel. Otherwise it stays 0, which
-        /// selects the first item on page 0.
+        /// Selects the highest unlocked item and opens its page.
         /// </summary>
         void SelectLastUnlocked ()
         {

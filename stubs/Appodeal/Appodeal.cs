@@ -64,7 +64,7 @@ namespace AppodealAds.Unity.Android
 	public class AndroidAppodealClient : IAppodealAdsClient
 	{
 		int loadedTypes;
-		/// <summary>For the host: no ad network answers, so nothing loads.</summary>
+		/// <summary>For the host: no ad network answers, so nothing loads and a loaded ad expires.</summary>
 		public static bool Offline;
 		static AndroidAppodealClient() { Engine.OnReset(() => Offline = false); }
 		IInterstitialAdListener interstitialListener;
@@ -72,7 +72,7 @@ namespace AppodealAds.Unity.Android
 		readonly List<string> disabledNetworks = new List<string>();
 
 		public void initialize(string appKey, int adTypes) { loadedTypes = Offline ? 0 : adTypes; }
-		public bool isLoaded(int adTypes) { return (loadedTypes & adTypes) == adTypes; }
+		public bool isLoaded(int adTypes) { return !Offline && (loadedTypes & adTypes) == adTypes; }
 		public void show(int adTypes)
 		{
 			if (!isLoaded(adTypes)) return;
