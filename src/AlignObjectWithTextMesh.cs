@@ -109,7 +109,7 @@ public class AlignObjectWithTextMesh : MonoBehaviour
 	/// </summary>
 	void AlignToLeft( float _wholeWidth )
 	{
-		if( objectAlignment == ObjectToTextAlignment.Left )
+		if( objectAlignment == ObjectToTextAlignment.Right )
 		{
 			Vector3 objectTransformPosition = transform.position;
 			

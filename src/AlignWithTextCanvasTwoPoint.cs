@@ -27,11 +27,11 @@ public class AlignWithTextCanvasTwoPoint : MonoBehaviour
 	{
 		if( leftPivot != null )
 		{
-			leftPivot.position = GetLeftPosition();
+			leftPivot.anchoredPosition = GetLeftPosition();
 		}
 		if( rightPivot != null )
 		{
-			rightPivot.position = GetRightPosition();
+			rightPivot.anchoredPosition = GetRightPosition();
 		}
 	}
 	
@@ -42,8 +42,8 @@ public class AlignWithTextCanvasTwoPoint : MonoBehaviour
 		// the distance from centre to each edge.
 		float textRight = ( text.preferredWidth * text.rectTransform.localScale.x ) / 2;
 
-		// Marker y follows the text's anchored y, and the result is written to world position, so
-		// both assume the same space.
+		// Marker y follows the text's anchored y, and the result is written to the markers'
+		// anchored position, so both are in the same space.
 		return new Vector2( alignRectTransformPosition + textRight, text.rectTransform.anchoredPosition.y );
 	}
 	

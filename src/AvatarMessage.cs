@@ -31,7 +31,9 @@ public class AvatarMessage : MonoBehaviour
 	public static void CreateMessage(AbstractAvatar _avatar, int _index)
 	{
 		GameObject gameObject = new GameObject("Avatar message");
-		AvatarMessage avatarMessage = gameObject.AddComponent<AvatarMessage>();
+		gameObject.AddComponent<AvatarMessage>();
+		// A message still alive keeps its place and takes the new values.
+		AvatarMessage avatarMessage = instance;
 		avatarMessage.avatarPrefab = _avatar;
         avatarMessage.index = _index;
 	}

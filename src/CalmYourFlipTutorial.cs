@@ -47,6 +47,8 @@ public class CalmYourFlipTutorial : MonoBehaviour
 			// Time runs at half speed while the hint shows. OnPlayerSlowdown restores normal
 			// speed.
 			Procedures.instance.WarpTimeImmediate(0.5f);
+			StopCoroutine(coroutine);
+			coroutine = Coroutine_StartTutorial();
 			StartCoroutine(coroutine);
 		}
 	}

@@ -70,14 +70,15 @@ public class CameraSizeBasedOnAspect : MonoBehaviour {
 	IEnumerator Coroutine_ResizingCamera(float _size)
 	{
 		float _currentSize = cameraComponent.orthographicSize;
-		while (_currentSize != _size) 
+		while (Mathf.Abs (_currentSize - _size) > 0.001f) 
 		{
 			// Each frame closes a deltaTime*5 share of the remaining gap. At 60 fps that is about
-			// 8% per frame.
+			// 8% per frame. The last thousandth is set at once, since the share of it can round away.
 			_currentSize = Mathf.Lerp (_currentSize, _size, Time.deltaTime * 5f);
 			cameraComponent.orthographicSize = _currentSize;
 			yield return null;
 		}
+		cameraComponent.orthographicSize = _size;
 		// Removes only this script; the camera object stays.
 		Destroy (this);
 		yield return null;

@@ -36,8 +36,9 @@ public class CameraTwoKeyAnimator : MonoBehaviour {
 		
 		float _t = 0;
 		
-		// Lerp only approaches 1, so the loop can run many frames before float rounding reaches 1.
-		while (_t < 1){
+		// Lerp only approaches 1 and its last steps can round away, so the second key is set at
+		// once from 0.999 on.
+		while (_t < 0.999f){
 			
 			_t = Mathf.Lerp(_t, 1, Time.deltaTime*4);
 			
@@ -45,6 +46,7 @@ public class CameraTwoKeyAnimator : MonoBehaviour {
 			
 			yield return null;
 		}
+		KeyApply(key2Position, key2Zoom);
 		
 		yield return null;
 	}

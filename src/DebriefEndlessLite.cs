@@ -57,8 +57,11 @@ public class DebriefEndlessLite : MonoBehaviour {
 		buttonsManagerObject.SetActive(false);
 	}
 
+	IEnumerator showingCoroutine;
+
 	public void Show() {
-		StartCoroutine(Showing_Coroutine());
+		showingCoroutine = Showing_Coroutine();
+		StartCoroutine(showingCoroutine);
 	}
 
 	IEnumerator Showing_Coroutine() {
@@ -69,11 +72,14 @@ public class DebriefEndlessLite : MonoBehaviour {
 			obj.SetActive(true);
 			yield return new WaitForSeconds(intervalBetweenButtons);
 		}
-		// Calling Show twice runs two reveals at once, since the coroutine is not kept or stopped.
+		// Calling Show twice runs two reveals at once; Hide stops only the latest.
 		yield return null;
 	}
 
 	public void Hide() {
+		if (showingCoroutine != null) {
+			StopCoroutine(showingCoroutine);
+		}
 		foreach (GameObject button in buttons) {
 			button.SetActive(false);	
 		}

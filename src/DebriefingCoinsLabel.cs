@@ -40,12 +40,15 @@ public class DebriefingCoinsLabel : MonoBehaviour
 
 	IEnumerator Coroutine_AddingAnimated(int _value, int _step)
 	{
-		// The counter counts up in steps and can overshoot the target when the gap is not a
-		// multiple of the step. For example, going from 10 toward 25 in steps of 10 shows 20 and
-		// then 30.
+		// The counter counts up in steps and the last step is clamped to the target. For example,
+		// going from 10 toward 25 in steps of 10 shows 20 and then 25.
 		while (value < _value) 
 		{
 			value += _step;
+			if (value > _value)
+			{
+				value = _value;
+			}
 			coinsLabel.text = value.ToString();
 			AudioController.instance.PlayRewardCoinsIncrease();
 

@@ -342,6 +342,7 @@ public class GambleMaster : MonoBehaviour {
 	void ProcessRefund(Gambling.CommonResultType _commonResultType, Gambling.ConcreteResultType _concreteResultType){
 
 		coinsToRefund = 0;
+		punchesBeforeCoin = 0;
 
 		if (_commonResultType == Gambling.CommonResultType.Duplicate) {
 			coinsToRefund = 15;

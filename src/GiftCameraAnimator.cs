@@ -30,9 +30,8 @@ public class GiftCameraAnimator : MonoBehaviour {
         var _t = 0f;
 
         while (_t < 1) {
-            // The blend takes about 1/6 second; the last step can overshoot past key 2 because _t
-            // is not clamped.
-            _t += Time.deltaTime * 6;
+            // The blend takes about 1/6 second; the last step is clamped so it rests on key 2.
+            _t = Mathf.Clamp01(_t + Time.deltaTime * 6);
             KeyApply(key1Position + _deltaPos*_t, key1Zoom + _deltaZoom*_t);
             yield return null;
         }

@@ -26,6 +26,8 @@ public class KillingBomb : ReinitializableObject
 
 	public override void Reinitialize()
 	{
+		// A detonation still waiting on its timer is called off with the reset.
+		StopAllCoroutines ();
 		AwakeBomb ();
 		// Clearing the flag lets the bomb trigger again after a reset; without it Activate would
 		// ignore every later hit.

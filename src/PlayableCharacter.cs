@@ -648,7 +648,7 @@ public class PlayableCharacter : AbstractPlayableCharacter
 	void OnCollisionStay(Collision coll)
 	{
 		_timerOfJump = _durationOfJump;
-		if (_delayedJump && _timerOfTap <= 0) {
+		if (_isCharacterActive && _delayedJump && _timerOfTap <= 0) {
 			CallJumpingProcedure ();
 		}
 	}

@@ -20,8 +20,8 @@ public class PositionDependAspect : MonoBehaviour
     void Start()
     {
         DeviceAspectRatio dar = AspectRatio.GetAspectRatio();
-        // This is the starting value, kept if no case below matches.
-        Vector3 selectedPosition = this.transform.position;
+        // This is the starting value, in the space the flag names, kept if no case below matches.
+        Vector3 selectedPosition = local ? this.transform.localPosition : this.transform.position;
 
         switch(dar)
         {

@@ -586,7 +586,7 @@ public class Procedures : MonoBehaviour
         // second: 0.2 * 0.02 = 0.004.
         Time.fixedDeltaTime = scale * 0.02f;
 
-        AudioController.instance.SetGameplayAmbientPitch(-0.1f);
+        AudioController.instance.SetGameplayAmbientPitch(0.1f);
         AudioController.instance.SetGameplayAmbientVolume(0.4f);
         AudioController.instance.SetCharacterPitch(0.3f);
         AudioController.instance.SetCoinCollectingPitch(0.7f);

@@ -160,6 +160,8 @@ public class QualityController : MonoBehaviour
 		_frameCount = 0;
 		_dt = 0.0f;
 		_fps = 0.0f;
+		_totalFps = 0f;
+		_totalValues = 0;
 		// 4 samples per second, so each window is 0.25 seconds.
 		_updateRate = 4.0f;
     }

@@ -125,12 +125,11 @@ public class RagdollCharacterAvatar : AbstractAvatar {
 			
 			_velocity *= UnityEngine.Random.Range(_minNormVelocity, _maxNormVelocity);
 			
-			// This multiplies the reused vector each loop, so torque on later parts compounds
-			// across fragments.
-			_uselessAxisForAddTorque *= UnityEngine.Random.Range(_minAxisPower, _maxAxisPower);
+			// Each part gets its own random spin about the axis.
+			Vector3 _partTorque = _uselessAxisForAddTorque * UnityEngine.Random.Range(_minAxisPower, _maxAxisPower);
 			
 			_partRigibody.AddForce(_velocity);
-			_partRigibody.AddTorque(_uselessAxisForAddTorque);
+			_partRigibody.AddTorque(_partTorque);
 		}	
 	}
 	

@@ -74,11 +74,10 @@ public class StandartCharacterAvatar : AbstractAvatar
 			body_fragment.isKinematic = false;
 			Vector3 normalizedForce = (body_fragment.transform.position - _bombPosition).normalized;
 			normalizedForce *= (float)Random.Range(min_for_random, max_for_random);
-			// testTorque is multiplied again on every pass, so its size compounds across
-			// fragments, e.g. 100 then 100*-50 = -5000.
-			testTorque *= (float)Random.Range(min_for_torque, max_for_torque);
+			// Each fragment gets its own random spin about testTorque's axis.
+			Vector3 fragmentTorque = testTorque * (float)Random.Range(min_for_torque, max_for_torque);
 			body_fragment.AddForce(normalizedForce);
-			body_fragment.AddTorque(testTorque);
+			body_fragment.AddTorque(fragmentTorque);
 		}
 	}
 

@@ -36,8 +36,8 @@ public class VAlgorithms{
 
     //Computes and returns the outcoming vector for vector of impact and normal of surface
     public static Vector2 BouncingVector2D(Vector2 _vectorOfImpact, Vector2 _normalOfSurface){
-        float x = (_vectorOfImpact.x) - 2 * ((_vectorOfImpact.x * _normalOfSurface.x)) * _normalOfSurface.x;
-        float y = (_vectorOfImpact.y) - 2 * ((_vectorOfImpact.y * _normalOfSurface.y)) * _normalOfSurface.y;
+        float x = (_vectorOfImpact.x) - 2 * ((_vectorOfImpact.x * _normalOfSurface.x + _vectorOfImpact.y * _normalOfSurface.y)) * _normalOfSurface.x;
+        float y = (_vectorOfImpact.y) - 2 * ((_vectorOfImpact.x * _normalOfSurface.x + _vectorOfImpact.y * _normalOfSurface.y)) * _normalOfSurface.y;
         return new Vector2(x, y);
     }
 

@@ -19,6 +19,15 @@ public class LooksTests : GameTest
 		Assert.Equal(-0.75f, mesh.textObjectRenderer.transform.position.x, 3);
 		Engine.Frames(1);
 		Assert.True(mesh == null);
+		mesh = Engine.Fill(new GameObject("Price").AddComponent<AlignObjectWithTextMesh>());
+		mesh.textObjectRenderer.gameObject.AddComponent<TextMesh>().text = "1234";
+		mesh.interval = 0.5f;
+		mesh.objectWidth = 1;
+		mesh.objectAlignment = ObjectToTextAlignment.Left;
+		mesh.alignment = HorizontalAlignment.Left;
+		mesh.Align();
+		Assert.Equal(3f, mesh.objectTransform.position.x, 3);
+		Assert.Equal(1f, mesh.textObjectRenderer.transform.position.x, 3);
 
 		AlignObjectWithTextCanvas canvas = Engine.Fill(new GameObject("Label").AddComponent<AlignObjectWithTextCanvas>());
 		canvas.text.text = "abcd";
@@ -37,11 +46,12 @@ public class LooksTests : GameTest
 		Assert.Equal(3.5f, two.rightPivot.position.x, 3);
 
 		AlignWithTextCanvasTwoPoint marks = Engine.Fill(new GameObject("Marks").AddComponent<AlignWithTextCanvasTwoPoint>());
+		marks.transform.position = new Vector3(100, 50, 0);
 		marks.text.text = "abcd";
 		marks.text.fontSize = 10;
 		marks.Align();
-		Assert.Equal(-12, marks.leftPivot.position.x, 3);
-		Assert.Equal(12, marks.rightPivot.position.x, 3);
+		Assert.Equal(new Vector2(-12, 0), marks.leftPivot.anchoredPosition);
+		Assert.Equal(new Vector2(12, 0), marks.rightPivot.anchoredPosition);
 	}
 
 	[Fact]

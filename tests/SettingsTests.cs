@@ -39,9 +39,9 @@ public class SettingsTests : GameTest
 	[Fact]
 	public void QualityStepsDownOnSlowEndlessRoundsAndUpOnFastOnesLeavingPausesOut()
 	{
-		foreach (var (frame, level) in new[] { (1f / 30f, 2), (1f / 120f, 4) })
+		foreach (var (frame, level, launch) in new[] { (1f / 30f, 2, true), (1f / 120f, 4, true), (1f / 40f, 3, false) })
 		{
-			NewRun();
+			if (launch) NewRun();
 			GameplayScene.Build(GameMode.Endless);
 			Engine.Frames(1);
 			Engine.Seconds(1, frame);

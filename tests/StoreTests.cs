@@ -58,6 +58,9 @@ public class StoreTests : GameTest
 		watched.IsTutorialWatched(true);
 		PlayerStatistics.Save(watched);
 		LevelSummaryMessage.GenerateLevelSummaryMessage(easy[3]);
+		SlidingStore.instance.SwipeRight();
+		kits[0].OnPlayButton();
+		SlidingStore.instance.SwipeLeft();
 		kits[1].OnPlayButton();
 		Assert.Same(kits[1].avatarPrefab, AvatarMessage.instance.avatarPrefab);
 		Assert.Equal(1, AvatarMessage.instance.index);

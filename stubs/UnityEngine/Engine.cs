@@ -327,6 +327,10 @@ namespace UnityEngine
 		{
 			foreach (Coroutine r in routines) if (r.root == _routine) r.done = true;
 		}
+		internal static void StopRoutines(MonoBehaviour _owner)
+		{
+			foreach (Coroutine r in routines) if ((object)r.owner == _owner) r.done = true;
+		}
 		static bool Ready(Coroutine _r)
 		{
 			if (_r.owner == null) { _r.done = true; return false; }

@@ -160,6 +160,7 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine(IEnumerator _routine) { return Engine.StartRoutine(this, _routine); }
 		public void StopCoroutine(IEnumerator _routine) { Engine.StopRoutine(_routine); }
+		public void StopAllCoroutines() { Engine.StopRoutines(this); }
 		public static void print(object _message) { Debug.Log(_message); }
 	}
 
