@@ -21,8 +21,7 @@ public class AdsClientAppodeal : IAdsClient, IInterstitialAdListener, IRewardedV
 
 	public void Initialize ()
 	{
-		string _id = string.Empty;
-		_id = "YOUR_APPODEAL_APP_KEY";
+		string _id = "YOUR_APPODEAL_APP_KEY";
 
 		// These switches must come before initialize for the chosen networks and permission checks
 		// to be excluded from that initialization.

@@ -11,9 +11,7 @@ public class AdventureLevelSerializableData{
 		
 		// The file name is joined to Application.persistentDataPath. What comes back for a missing
 		// file is up to Serializer.
-		AdventureLevelSerializableData data = Serializer.Deserialize<AdventureLevelSerializableData>(Application.persistentDataPath + '/' + _filename );
-		
-		return data;
+		return Serializer.Deserialize<AdventureLevelSerializableData>(Application.persistentDataPath + '/' + _filename );
 		
 	}//end Load
 	

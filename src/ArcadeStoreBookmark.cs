@@ -22,10 +22,10 @@ public class ArcadeStoreBookmark : MonoBehaviour
             DestroyImmediate(instance.gameObject);
         }
 
-        GameObject preset = new GameObject("Bookmark arcade store");
-        ArcadeStoreBookmark pc = preset.AddComponent<ArcadeStoreBookmark>();
-        pc.item = _currentItemIndex;
-        pc.length = _itemsLength;
+        GameObject bookmarkObject = new GameObject("Bookmark arcade store");
+        ArcadeStoreBookmark bookmark = bookmarkObject.AddComponent<ArcadeStoreBookmark>();
+        bookmark.item = _currentItemIndex;
+        bookmark.length = _itemsLength;
     }
 
     /// <summary>

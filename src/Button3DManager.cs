@@ -6,7 +6,7 @@ public class Button3DManager : MonoBehaviour
     public Camera cameraForProjection;
     public List<Button3D> buttons;
 
-    Button3D tempButton;
+    Button3D pressedButton;
 
     Vector2 buttonLeftTopCorner;
     Vector2 buttonRightBottomCorner;
@@ -77,17 +77,17 @@ public class Button3DManager : MonoBehaviour
                         }
                         else{
                             button.Press();
-                            tempButton = button;
+                            pressedButton = button;
                         }
                     }
                 }
             }
 
             if (touch_down){        //if button was already pressed 
-                if (tempButton != null){
-                    if (Is_Button_Intersected(position, tempButton) == false){
-                        tempButton.Release();
-                        tempButton = null;
+                if (pressedButton != null){
+                    if (Is_Button_Intersected(position, pressedButton) == false){
+                        pressedButton.Release();
+                        pressedButton = null;
                     }
                 }
             }
@@ -96,9 +96,9 @@ public class Button3DManager : MonoBehaviour
                 foreach(Button3D button in buttons){                //Looking for not processed buttons
                     if (button.isActive){
                         if (Is_Button_Intersected(position, button)){
-                            if (button == tempButton){          //If current button is the same as the button, which was pressed before, then we just release it
+                            if (button == pressedButton){          //If current button is the same as the button, which was pressed before, then we just release it
                                 button.Release();
-                                tempButton = null;
+                                pressedButton = null;
                                 button.StartEvent();
                             }
                         }
