@@ -10,13 +10,11 @@ public class CharacterSerializableData
     // Load from file
     public static CharacterSerializableData Load(string _filename)
     {
-        CharacterSerializableData data = CylaLin.Serializer.Deserialize
+        return CylaLin.Serializer.Deserialize
             <CharacterSerializableData>(Application.persistentDataPath +
                                         '/' +
                                         _filename
                                        );
-
-        return data;
     }
 
     // Save to file

@@ -173,7 +173,7 @@ public class DebriefEndlessFullscreen : MonoBehaviour
 
 	void ShowLogoTransition()
 	{
-		GameObject _logoTransition = Instantiate(transitionWithLogo, Camera.main.transform, false) as GameObject;
+		Instantiate(transitionWithLogo, Camera.main.transform, false);
 	}
 
 	IEnumerator ShowHighscore_Coroutine()
@@ -246,7 +246,7 @@ public class DebriefEndlessFullscreen : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1.0f);
 
-		GameObject _obj = Instantiate(prefabOfRateUsPopup, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject _obj = Instantiate(prefabOfRateUsPopup, Vector3.zero, Quaternion.identity);
 
 		IDestroyingDelegate _delegate = _obj.GetComponent<IDestroyingDelegate>();
 
@@ -340,7 +340,7 @@ public class DebriefEndlessFullscreen : MonoBehaviour
 		PlayButtonSound();
 		DisableDebriefControl();
 
-		GameObject _navigation = Instantiate(navigationPopupPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject _navigation = Instantiate(navigationPopupPrefab, Vector3.zero, Quaternion.identity);
 
 		IDestroyingDelegate _delegate = _navigation.GetComponent<IDestroyingDelegate>();
 		// The prefab must carry an IDestroyingDelegate; this is not null-checked, and the controls
@@ -419,7 +419,7 @@ public class DebriefEndlessFullscreen : MonoBehaviour
                     }
 				}
 			}
-		};
+		}
 
 	}
 }

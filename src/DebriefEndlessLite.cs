@@ -163,7 +163,7 @@ public class DebriefEndlessLite : MonoBehaviour {
 	private void ShowSettingsRibbon() {
 		// Input stays blocked until the options object is destroyed and its hook re-enables it.
 		DisableControl();
-		GameObject go = Instantiate(optionsPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject go = Instantiate(optionsPrefab, Vector3.zero, Quaternion.identity);
 		IDestroyingDelegate hook = go.GetComponent<IDestroyingDelegate>();
 		if (hook != null) {
 			// Without this hook control would never be re-enabled after closing options.

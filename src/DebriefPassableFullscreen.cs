@@ -186,7 +186,7 @@ public class DebriefPassableFullscreen : MonoBehaviour
 	{
 		DisableDebriefControl();
 
-		GameObject _navigation = Instantiate(navigationPopupPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject _navigation = Instantiate(navigationPopupPrefab, Vector3.zero, Quaternion.identity);
 
 		IDestroyingDelegate _delegate = _navigation.GetComponent<IDestroyingDelegate>();
 		_delegate.onDestroy = OnNavigationClosed;
@@ -649,7 +649,7 @@ public class DebriefPassableFullscreen : MonoBehaviour
 
 	void ShowRewardCoinsPopup()
 	{
-		GameObject _popup = Instantiate(prefabOfRewardingPopup, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject _popup = Instantiate(prefabOfRewardingPopup, Vector3.zero, Quaternion.identity);
 
 		RewardCoinsAdvancedPopup _rewarding = _popup.GetComponent<RewardCoinsAdvancedPopup>();
 		// Grants 30 coins, counted up 2 at a time every 0.05 s, which is 15 ticks or about 0.75 s.
@@ -714,7 +714,7 @@ public class DebriefPassableFullscreen : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.5f);
 
-		GameObject _obj = Instantiate(prefabOfArcadeUnlockAdvert, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject _obj = Instantiate(prefabOfArcadeUnlockAdvert, Vector3.zero, Quaternion.identity);
 		
 		IDestroyingDelegate _delegate = _obj.GetComponent<IDestroyingDelegate>();
 
@@ -736,7 +736,7 @@ public class DebriefPassableFullscreen : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.5f);
 
-		GameObject _obj = Instantiate(prefabOfHardcoreUnlockAdvert, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject _obj = Instantiate(prefabOfHardcoreUnlockAdvert, Vector3.zero, Quaternion.identity);
 		
 		IDestroyingDelegate _delegate = _obj.GetComponent<IDestroyingDelegate>();
 		
@@ -757,7 +757,7 @@ public class DebriefPassableFullscreen : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.5f);
 		
-		GameObject _obj = Instantiate(prefabOfRateUsPopup, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject _obj = Instantiate(prefabOfRateUsPopup, Vector3.zero, Quaternion.identity);
 		
 		IDestroyingDelegate _delegate = _obj.GetComponent<IDestroyingDelegate>();
 		
@@ -845,7 +845,7 @@ public class DebriefPassableFullscreen : MonoBehaviour
                     }
                 }
 			}
-		};
+		}
 		
 	}
 	

@@ -412,7 +412,7 @@ public class DebriefPassableLite : MonoBehaviour {
 
 	private void ShowSettingsRibbon() {
 		DisableControl();
-		GameObject go = Instantiate(optionsPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject go = Instantiate(optionsPrefab, Vector3.zero, Quaternion.identity);
 		IDestroyingDelegate hook = go.GetComponent<IDestroyingDelegate>();
 		if (hook != null) {
 			hook.onDestroy = EnableControl;

@@ -12,9 +12,7 @@ public class EndlessLevelSerializableData {
 	
 	public static EndlessLevelSerializableData Load( string _filename ){
 
-		EndlessLevelSerializableData data = Serializer.Deserialize<EndlessLevelSerializableData>(Application.persistentDataPath + '/' + _filename );
-		
-		return data;
+		return Serializer.Deserialize<EndlessLevelSerializableData>(Application.persistentDataPath + '/' + _filename );
 		
 	}//end Load
 	

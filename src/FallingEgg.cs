@@ -14,7 +14,7 @@ public class FallingEgg : MonoBehaviour {
     
 	private Rigidbody _crack01Rigidbody;
 	private Rigidbody _crack02Rigidbody;
-	private GameObject _liquidRigidbody;
+	private GameObject _liquidObject;
 
     public Material materialShaded;
     public Material materialUnlit;
@@ -35,7 +35,7 @@ public class FallingEgg : MonoBehaviour {
 	private void InstantiateObjects(){
 		_crack01Rigidbody = Object.Instantiate(eggCrack1, transform.position, transform.rotation);
 		_crack02Rigidbody = Object.Instantiate(eggCrack2, transform.position, transform.rotation);
-		_liquidRigidbody = Object.Instantiate(eggLiquid, transform.position, Quaternion.identity);
+		_liquidObject = Object.Instantiate(eggLiquid, transform.position, Quaternion.identity);
 	}
 
 	private void Sleep(){
@@ -50,7 +50,7 @@ public class FallingEgg : MonoBehaviour {
 		_crack02Rigidbody.isKinematic = true;
 		_crack02Rigidbody.gameObject.SetActive(false);
 
-		_liquidRigidbody.SetActive(false);
+		_liquidObject.SetActive(false);
 	}
 
 	/// <summary>
@@ -115,9 +115,9 @@ public class FallingEgg : MonoBehaviour {
 		
 		// The liquid sits 0.2 units off the first contact point along its normal and faces along
 		// that normal.
-		_liquidRigidbody.transform.position = coll.contacts[0].point + coll.contacts[0].normal *0.2f;
-        _liquidRigidbody.transform.rotation = Quaternion.LookRotation(coll.contacts[0].normal);
-        _liquidRigidbody.transform.Rotate(0, 0, 0, Space.Self);
-        _liquidRigidbody.SetActive(true);
+		_liquidObject.transform.position = coll.contacts[0].point + coll.contacts[0].normal *0.2f;
+        _liquidObject.transform.rotation = Quaternion.LookRotation(coll.contacts[0].normal);
+        _liquidObject.transform.Rotate(0, 0, 0, Space.Self);
+        _liquidObject.SetActive(true);
 	}
 }
