@@ -315,7 +315,7 @@ public class GambleMaster : MonoBehaviour {
 	}
 
 	void InstantiatePresentPrefab(Gambling.CommonResultType _commonResultType, Gambling.ConcreteResultType _concreteResultType){
-		GameObject _displayedPresent = GameObject.Instantiate (prefabOfPresent, GamblingMachine.instance.GetPresentTransform ()) as GameObject;
+		GameObject _displayedPresent = GameObject.Instantiate (prefabOfPresent, GamblingMachine.instance.GetPresentTransform ());
 		_displayedPresent.transform.localPosition = Vector3.zero;
 		_displayedPresent.transform.localEulerAngles = Vector3.zero;
 

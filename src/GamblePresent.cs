@@ -63,7 +63,7 @@ public class GamblePresent : MonoBehaviour {
 
 	void InstantiateModel(){
 
-		GameObject _go = GameObject.Instantiate (GetProperPrefab(concreteResultType), pivotForPresent) as GameObject;
+		GameObject _go = GameObject.Instantiate (GetProperPrefab(concreteResultType), pivotForPresent);
 		_go.transform.localPosition = Vector3.zero;
 		_go.transform.localEulerAngles = Vector3.zero;
 		_go.transform.localScale = new Vector3(1, 1, 1);

@@ -37,7 +37,7 @@ public class GamblingAnimation : MonoBehaviour {
 	/// The coin adds itself to refundedCoins in its own Start, so none is added here.
 	/// </summary>
 	public void SpawnRefundedCoin() {
-		GameObject _coin = Instantiate (refundedCoinPrefab, coinRespawnPoint.position, Quaternion.identity) as GameObject;
+		Instantiate (refundedCoinPrefab, coinRespawnPoint.position, Quaternion.identity);
 	}
 
 	/// <summary>

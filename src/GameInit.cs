@@ -22,8 +22,8 @@ public class GameInit : MonoBehaviour {
 		// Guarded so returning to this scene creates no second list.
 		if ( CharactersList.instance == null ){
 			
-			GameObject _gbx = new GameObject("Characters list");
-			_gbx.AddComponent<CharactersList>();
+			GameObject _gameObject = new GameObject("Characters list");
+			_gameObject.AddComponent<CharactersList>();
 		}
 	}
 }

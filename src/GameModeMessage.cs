@@ -31,10 +31,10 @@ public class GameModeMessage : MonoBehaviour {
 
 	public static void Create(GameMode currentMode){
 		
-		GameObject _gbx = new GameObject();
-		_gbx.name = "GameModeMessage";
+		GameObject _gameObject = new GameObject();
+		_gameObject.name = "GameModeMessage";
 		
-		_gbx.AddComponent<GameModeMessage>();
+		_gameObject.AddComponent<GameModeMessage>();
 		
 		// If an instance already exists, the new object destroys itself and the mode is written to
 		// the existing instance.

@@ -44,14 +44,14 @@ public class GameplayCamera : MonoBehaviour {
 	{
 		// Parented to the camera with its local values kept, then zeroed so the logo sits at the
 		// camera's origin.
-		GameObject transitionInstance =  Instantiate (prefabOfTransitionLogo, transformOfCamera, false) as GameObject;
+		GameObject transitionInstance =  Instantiate (prefabOfTransitionLogo, transformOfCamera, false);
 		transitionInstance.transform.localPosition = Vector3.zero;
 	}
 
 	public void TransitionLogoSlideOut()
 	{
 		// Spawned at world origin with no parent.
-		GameObject transitionInstance = Instantiate (prefabOfCanvasLogoTransition, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject transitionInstance = Instantiate (prefabOfCanvasLogoTransition, Vector3.zero, Quaternion.identity);
 		CanvasLogoTransition transitionComponent = transitionInstance.GetComponent<CanvasLogoTransition> ();
 		transitionComponent.FadeOut (false);
 	}
@@ -59,7 +59,7 @@ public class GameplayCamera : MonoBehaviour {
 	public void Debrief_Endless_Lite_Show()
 	{
 		// Rotation is reset and the screen is offset 2 units on local z under transformOfBottom.
-		GameObject debriefComponentInstance = Instantiate (prefabOfDebriefEndlessLite, transformOfBottom, false) as GameObject;
+		GameObject debriefComponentInstance = Instantiate (prefabOfDebriefEndlessLite, transformOfBottom, false);
 		debriefComponentInstance.transform.localEulerAngles = Vector3.zero;
 		debriefComponentInstance.transform.localPosition = new Vector3 (0f, 0f, 2f);
 		DebriefEndlessLite debriefEndlessComponent = debriefComponentInstance.GetComponent<DebriefEndlessLite> ();
@@ -68,7 +68,7 @@ public class GameplayCamera : MonoBehaviour {
 
 	public void Debrief_Passable_Lite_Show()
 	{
-		GameObject debriefComponentInstance = Instantiate (prefabObDebriefPassableLite, transformOfBottom, false) as GameObject;
+		GameObject debriefComponentInstance = Instantiate (prefabObDebriefPassableLite, transformOfBottom, false);
 		debriefComponentInstance.transform.localEulerAngles = Vector3.zero;
 		debriefComponentInstance.transform.localPosition = new Vector3 (0f, 0f, 2f);
 		DebriefPassableLite debriefPassableComponent = debriefComponentInstance.GetComponent<DebriefPassableLite> ();
@@ -81,7 +81,7 @@ public class GameplayCamera : MonoBehaviour {
 		// must already be set.
 		float ribbonScale = 40f;
 		Transform ribbonParent = GameplayHUDCanvas.instance.rightMiddlePoint;
-		GameObject ribbonInstance = Instantiate (prefabOfVideoRibbon, ribbonParent, false) as GameObject;
+		GameObject ribbonInstance = Instantiate (prefabOfVideoRibbon, ribbonParent, false);
 		ribbonInstance.transform.localEulerAngles = Vector3.zero;
 		ribbonInstance.transform.localPosition = new Vector3 (0f, 0f, 2f);
 		ribbonInstance.transform.localScale = new Vector3 (ribbonScale, ribbonScale, ribbonScale);
@@ -92,7 +92,7 @@ public class GameplayCamera : MonoBehaviour {
 		// Same placement and 40x scale as the video ribbon.
 		float ribbonScale = 40f;
 		Transform ribbonParent = GameplayHUDCanvas.instance.rightMiddlePoint;
-		GameObject ribbonInstance = Instantiate (prefabOfGambleRibbon, ribbonParent, false) as GameObject;
+		GameObject ribbonInstance = Instantiate (prefabOfGambleRibbon, ribbonParent, false);
 		ribbonInstance.transform.localEulerAngles = Vector3.zero;
 		ribbonInstance.transform.localPosition = new Vector3 (0f, 0f, 2f);
 		ribbonInstance.transform.localScale = new Vector3 (ribbonScale, ribbonScale, ribbonScale);

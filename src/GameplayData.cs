@@ -115,7 +115,7 @@ public class GameplayData : MonoBehaviour {
 	private void LoadHighscore() {
 		// Highscore is loaded only in endless mode with a level summary present; otherwise the
 		// previous value is kept.
-		if (GameModeMessage.instance != null && (GameMode)GameModeMessage.instance.currentGameMode == GameMode.Endless) {
+		if (GameModeMessage.instance != null && GameModeMessage.instance.currentGameMode == GameMode.Endless) {
 			if (LevelSummaryMessage.instance != null) {
 				EndlessLevelSerializableData data = EndlessLevelSerializableData.Load(LevelSummaryMessage.instance.summary.filename);
 				// Assumes Load returns data; a missing record would throw here.

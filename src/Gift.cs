@@ -46,6 +46,6 @@ public class Gift : MonoBehaviour {
 	void SpawnCoin(){
 		float r = 0.5f;
 		Vector3 rndOffset = new Vector3(Random.Range(-r, r), 0, Random.Range(-r, r));
-		GameObject obj = Instantiate(spawningCoinPrefab, coinSpawnPoint.position + rndOffset, coinSpawnPoint.rotation);
+		Instantiate(spawningCoinPrefab, coinSpawnPoint.position + rndOffset, coinSpawnPoint.rotation);
 	}
 }

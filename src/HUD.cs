@@ -25,7 +25,7 @@ public class HUD : MonoBehaviour
     {
         // Instantiated under the camera without keeping world position, so the logo follows the
         // view.
-        GameObject transitionLogo = Instantiate(prefabOfTransitionLogo, Camera.main.transform, false);
+        Instantiate(prefabOfTransitionLogo, Camera.main.transform, false);
     }
 
     public void TransitionLogoSlideOut()
@@ -48,11 +48,11 @@ public class HUD : MonoBehaviour
     public void Debrief_Passable_Lite_Show()
     {
         // The passable debrief uses the same pivot placement as the endless one.
-        GameObject debriefEndlessLite = Instantiate(prefabObDebriefPassableLite, debriefingLitePivot, false);
-        debriefEndlessLite.transform.localEulerAngles = Vector3.zero;
-        debriefEndlessLite.transform.localPosition = new Vector3(0.0f, 0.0f, 2.0f);
+        GameObject debriefPassableLite = Instantiate(prefabObDebriefPassableLite, debriefingLitePivot, false);
+        debriefPassableLite.transform.localEulerAngles = Vector3.zero;
+        debriefPassableLite.transform.localPosition = new Vector3(0.0f, 0.0f, 2.0f);
 
-        DebriefPassableLite debrief = debriefEndlessLite.GetComponent<DebriefPassableLite>();
+        DebriefPassableLite debrief = debriefPassableLite.GetComponent<DebriefPassableLite>();
         debrief.Show();
     }
 }

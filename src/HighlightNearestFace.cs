@@ -75,7 +75,7 @@ public class HighlightNearestFace : MonoBehaviour
 			center.z += v[i].z;
 		}
 
-		float div = (float)face.distinctIndices.Length;
+		float div = face.distinctIndices.Length;
 		center.x /= div;
 		center.y /= div;
 		center.z /= div;

@@ -187,7 +187,7 @@ public class LevelsStoreManager : MonoBehaviour {
 		// controls off.
 		ControlDisable();
 
-		GameObject _game_object = Instantiate( settingsRibbonPrefab, Vector3.zero, Quaternion.identity ) as GameObject;
+		GameObject _game_object = Instantiate( settingsRibbonPrefab, Vector3.zero, Quaternion.identity );
 		IDestroyingDelegate _destroyingDelegate = _game_object.GetComponent<IDestroyingDelegate>();
 
 		if( _destroyingDelegate != null ){

@@ -24,14 +24,14 @@ public class LogoTransitionTester : MonoBehaviour
 
 	void TransitionIn()
 	{
-		GameObject instance = Instantiate (transition, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject instance = Instantiate (transition, Vector3.zero, Quaternion.identity);
 		CanvasLogoTransition transitionComponent = instance.GetComponent<CanvasLogoTransition> ();
 		transitionComponent.FadeIn (false);
 	}
 
 	void TransitionOut()
 	{
-		GameObject instance = Instantiate (transition, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject instance = Instantiate (transition, Vector3.zero, Quaternion.identity);
 		CanvasLogoTransition transitionComponent = instance.GetComponent<CanvasLogoTransition> ();
 		transitionComponent.FadeOut (false);
 	}
