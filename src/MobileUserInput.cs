@@ -18,15 +18,15 @@ public class MobileUserInput : MonoBehaviour {
 
 	private void ProcessTouchInput(){
 		if( Input.GetMouseButtonDown(0) ){
-            float top = Input.mousePosition.x;
-            float height = Input.mousePosition.y;
+            float tapX = Input.mousePosition.x;
+            float tapY = Input.mousePosition.y;
             int _height = Screen.height;
             int _width = Screen.width;
             // Taps in the top 20% are ignored by gameplay input.
-            if (height < _height*0.8f)
+            if (tapY < _height*0.8f)
             {
                 // Integer halving; a tap exactly at the middle goes to Slowdown.
-                if (top > _width / 2)
+                if (tapX > _width / 2)
                 {
                     Jump();
                 }

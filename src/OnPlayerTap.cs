@@ -37,11 +37,11 @@ public class OnPlayerTap : MonoBehaviour {
 		if( Input.GetMouseButtonDown(0) ){
             OnAnyTap();
 
-			float top = Input.mousePosition.x;
-			float height = Input.mousePosition.y;
-			if (height < _height * 0.8f) {
+			float tapX = Input.mousePosition.x;
+			float tapY = Input.mousePosition.y;
+			if (tapY < _height * 0.8f) {
 				// A tap exactly at the middle counts as left.
-				if (top > _width / 2) {
+				if (tapX > _width / 2) {
 					OnRightTap();
 				} else {
 					OnLeftTap();

@@ -302,10 +302,10 @@ public class PlayableCharacter : AbstractPlayableCharacter
 	void InstantiateAvatar ()
 	{
 		if(AvatarMessage.instance!=null){
-			_abstractAvatar = Instantiate(AvatarMessage.instance.avatarPrefab, transform.position, transform.rotation) as AbstractAvatar;
+			_abstractAvatar = Instantiate(AvatarMessage.instance.avatarPrefab, transform.position, transform.rotation);
 		}
 		else{
-			_abstractAvatar = Instantiate(defaultAvatar, transform.position, transform.rotation) as AbstractAvatar;
+			_abstractAvatar = Instantiate(defaultAvatar, transform.position, transform.rotation);
 		}
 	}
 

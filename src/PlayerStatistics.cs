@@ -15,8 +15,7 @@ public class PlayerStatistics
 
     static StatisticsSerializableData Load ()
     {
-        StatisticsSerializableData data = Serializer.Deserialize<StatisticsSerializableData> (Application.persistentDataPath + '/' + filename);
-        return data;
+        return Serializer.Deserialize<StatisticsSerializableData> (Application.persistentDataPath + '/' + filename);
     }
 
     /// <summary>
@@ -24,7 +23,6 @@ public class PlayerStatistics
     /// </summary>
     public static StatisticsSerializableData GetData ()
     {
-        StatisticsSerializableData data = Load ();
-        return data;
+        return Load ();
     }
 }

@@ -701,19 +701,19 @@ public class Procedures : MonoBehaviour
     void ConfigurePassableDebriefMessage(PassableDebriefingMessage message)
     {
         int totalCoin = PassableParametersObject.instance.amountOfCoins;
-        int collectedCoin = PassableParametersObject.instance.CoinsLeft;
+        int coinsLeft = PassableParametersObject.instance.CoinsLeft;
 
-        if (collectedCoin == 0)
+        if (coinsLeft == 0)
         {
             message.coinsResult = PassableLevelResult.Best;
         }
 
-        else if ((collectedCoin > 0) && (collectedCoin < totalCoin))
+        else if ((coinsLeft > 0) && (coinsLeft < totalCoin))
         {
             message.coinsResult = PassableLevelResult.Regular;
         }
 
-        else if (collectedCoin == totalCoin)
+        else if (coinsLeft == totalCoin)
         {
             message.coinsResult = PassableLevelResult.Bad;
         }

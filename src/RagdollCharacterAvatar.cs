@@ -79,8 +79,8 @@ public class RagdollCharacterAvatar : AbstractAvatar {
 	
 	public override void UnhideAndThrowBodyParts(Vector3 _centerPosition, Vector3 _velocity, Vector3 _angularVelocity) {
 		
-		float _minBodyNPartVSelfSpeed = 50f;
-		float _maxBodyPartVSelfSpeed = 100f;
+		float _minBodyPartSpeed = 50f;
+		float _maxBodyPartSpeed = 100f;
 		
 		float _minAngularVelocity = 50f;
 		float _maxAngularVelocity = 100f;
@@ -96,7 +96,7 @@ public class RagdollCharacterAvatar : AbstractAvatar {
 			_partRigibody.isKinematic = false;
 			
 			// Spin-derived velocity for each part is scaled by a random 50 to 100.
-			_partRigibody.AddForce ( VAlgorithms.GetPointCentrifugalVelocity( transform.position, _velocity, _angularVelocity, _partRigibody.transform.position, 0.12f ) *  UnityEngine.Random.Range(_minBodyNPartVSelfSpeed, _maxBodyPartVSelfSpeed) );
+			_partRigibody.AddForce ( VAlgorithms.GetPointCentrifugalVelocity( transform.position, _velocity, _angularVelocity, _partRigibody.transform.position, 0.12f ) *  UnityEngine.Random.Range(_minBodyPartSpeed, _maxBodyPartSpeed) );
 			
 			_partRigibody.AddTorque( _angularVelocity * UnityEngine.Random.Range(_minAngularVelocity, _maxAngularVelocity) );
 		}		
@@ -104,7 +104,7 @@ public class RagdollCharacterAvatar : AbstractAvatar {
 
 	public override void UnhideAndExplodeBodyParts(Vector3 _bombPosition, float power, float angularPower){
 		
-		Vector3 _uselessAxisForAddTorque = new Vector3(0,0,1);
+		Vector3 _torqueAxis = new Vector3(0,0,1);
 		
 		int _minNormVelocity = 500;
 		int _maxNormVelocity = 1500;
@@ -126,7 +126,7 @@ public class RagdollCharacterAvatar : AbstractAvatar {
 			_velocity *= UnityEngine.Random.Range(_minNormVelocity, _maxNormVelocity);
 			
 			// Each part gets its own random spin about the axis.
-			Vector3 _partTorque = _uselessAxisForAddTorque * UnityEngine.Random.Range(_minAxisPower, _maxAxisPower);
+			Vector3 _partTorque = _torqueAxis * UnityEngine.Random.Range(_minAxisPower, _maxAxisPower);
 			
 			_partRigibody.AddForce(_velocity);
 			_partRigibody.AddTorque(_partTorque);
