@@ -50,7 +50,7 @@ public class ScoresUI : MonoBehaviour
 	public void InstantiateSummary(string _current, string _top)
 	{
 		// The position and rotation are zeroed so the summary sits exactly on the pivot.
-		GameObject obj = Instantiate(ScoreSummary, pivotForScoresSummary) as GameObject;
+		GameObject obj = Instantiate(ScoreSummary, pivotForScoresSummary);
 		obj.transform.localEulerAngles = Vector3.zero;
 		obj.transform.localPosition = Vector3.zero;
 

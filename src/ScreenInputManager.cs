@@ -40,8 +40,8 @@ public class ScreenInputManager : MonoBehaviour
             
                 float swipeLength = Vector2.Distance(startPosition, endPosition);
 
-                float deltaX = (float)swipeLength / (float)Screen.width;
-                if (deltaX < minSwipeLength)
+                float relativeSwipeLength = swipeLength / Screen.width;
+                if (relativeSwipeLength < minSwipeLength)
                 {
                     Process_Touch(startPosition);
                 }

@@ -109,7 +109,7 @@ public class SlidingStore : MonoBehaviour
             items[i].SetPositionTarget(items[i].GetPosition());
             items[i].SetMovingSnapDistance(movingSnapDistance);
             //we spawn item based on item prefab
-            GameObject prefabGameObject = GameObject.Instantiate(items[i].prefab, items[i].GetPosition(), Quaternion.identity) as GameObject;
+            GameObject prefabGameObject = GameObject.Instantiate(items[i].prefab, items[i].GetPosition(), Quaternion.identity);
             prefabGameObject.transform.parent = transform;
 
             //we assign prefab for item

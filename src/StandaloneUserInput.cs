@@ -28,7 +28,6 @@ public class StandaloneUserInput : MonoBehaviour {
     /// Only height is tested, so clicks in the top 20% of the screen are ignored.
     /// </summary>
     private bool IsMouseInArea(){
-        float top = Input.mousePosition.x;
         float height = Input.mousePosition.y;
         int _height = Screen.height;
         if (height < _height * 0.8f) {

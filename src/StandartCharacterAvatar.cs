@@ -61,7 +61,7 @@ public class StandartCharacterAvatar : AbstractAvatar
 	/// </summary>
 	public override void UnhideAndExplodeBodyParts(Vector3 _bombPosition, float power, float angularPower)
 	{
-		Vector3 testTorque = new Vector3 (0, 0, 1);
+		Vector3 torqueAxis = new Vector3 (0, 0, 1);
 		int min_for_random = 500;
 		int max_for_random = 1500;
 		int min_for_torque = -300;
@@ -73,9 +73,9 @@ public class StandartCharacterAvatar : AbstractAvatar
 			body_fragment.transform.parent = null;
 			body_fragment.isKinematic = false;
 			Vector3 normalizedForce = (body_fragment.transform.position - _bombPosition).normalized;
-			normalizedForce *= (float)Random.Range(min_for_random, max_for_random);
-			// Each fragment gets its own random spin about testTorque's axis.
-			Vector3 fragmentTorque = testTorque * (float)Random.Range(min_for_torque, max_for_torque);
+			normalizedForce *= Random.Range(min_for_random, max_for_random);
+			// Each fragment gets its own random spin about torqueAxis.
+			Vector3 fragmentTorque = torqueAxis * Random.Range(min_for_torque, max_for_torque);
 			body_fragment.AddForce(normalizedForce);
 			body_fragment.AddTorque(fragmentTorque);
 		}

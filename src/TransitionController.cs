@@ -156,12 +156,12 @@ public class TransitionController : MonoBehaviour {
 
     private void TransitionGamble()
     {
-        var transition = Instantiate(prefabOfGambleTransition, Vector3.zero, Quaternion.identity); // Create transition
+        Instantiate(prefabOfGambleTransition, Vector3.zero, Quaternion.identity); // Create transition
     }
 
     private void TransitionCalmPhoneTutorial()
     {
-        var transition = Instantiate(prefabOfCalmPhoneTransition, Vector3.zero, Quaternion.identity); // Create transition
+        Instantiate(prefabOfCalmPhoneTransition, Vector3.zero, Quaternion.identity); // Create transition
     }
 
     private void TransitionLogo() {
@@ -213,7 +213,7 @@ public class TransitionController : MonoBehaviour {
 
         // TRANSITION FADE
 
-        var transition = Instantiate(prefabOfFadeTransition, Vector3.zero, Quaternion.identity);     // Create transition
+        Instantiate(prefabOfFadeTransition, Vector3.zero, Quaternion.identity);     // Create transition
 
     }
 
@@ -222,14 +222,14 @@ public class TransitionController : MonoBehaviour {
 
         // CHARACTERS STORE TRANSITION
 
-        var transition = Instantiate(prefabOfCharactersStoreTransition, Vector3.zero, Quaternion.identity); // Create transition
+        Instantiate(prefabOfCharactersStoreTransition, Vector3.zero, Quaternion.identity); // Create transition
     }
 
     private void TransitionEasyLevelsStore()
     {
         // EASY LEVELS STORE TRANSITION
 
-        var transition = Instantiate(prefabOfEasyStoreTransition, Vector3.zero, Quaternion.identity);       // Create transition
+        Instantiate(prefabOfEasyStoreTransition, Vector3.zero, Quaternion.identity);       // Create transition
 
     }
 
@@ -238,7 +238,7 @@ public class TransitionController : MonoBehaviour {
 
         // HARDCORE LEVELS STORE TRANSITION
 
-        var transition = Instantiate(prefabOfHardcoreStoreTransition, Vector3.zero, Quaternion.identity); // Create transition
+        Instantiate(prefabOfHardcoreStoreTransition, Vector3.zero, Quaternion.identity); // Create transition
     }
 
     private void TransitionCoinsStore()
@@ -246,7 +246,7 @@ public class TransitionController : MonoBehaviour {
 
         // COINS STORE TRANSITION
 
-        var transition = Instantiate(prefabOfCoinsStoreTransition, Vector3.zero, Quaternion.identity); // Create transition
+        Instantiate(prefabOfCoinsStoreTransition, Vector3.zero, Quaternion.identity); // Create transition
 
     }
 
@@ -255,7 +255,7 @@ public class TransitionController : MonoBehaviour {
         // ENDLESS RUN DEBRIEF TRANSITION
 
         AudioController.instance.PlayUITransitionWhoosh();
-        var transition = Instantiate(prefabOfEndlessDebriefTransition, Vector3.zero, Quaternion.identity); // Create transition
+        Instantiate(prefabOfEndlessDebriefTransition, Vector3.zero, Quaternion.identity); // Create transition
     }
 
     private void TransitionPassableDebrief() {
@@ -263,14 +263,14 @@ public class TransitionController : MonoBehaviour {
         // PASSABLE RUN DEBRIEF TRANSITION
 
         AudioController.instance.PlayUITransitionWhoosh();
-        var transition = Instantiate(prefabOfPassableDebriefTransition, Vector3.zero, Quaternion.identity); // Create transition
+        Instantiate(prefabOfPassableDebriefTransition, Vector3.zero, Quaternion.identity); // Create transition
     }
                     
     private void TransitionGift()                      {
 
         // GIFT TRANSITION
 
-        var transition = Instantiate(prefabOfGiftTransition, Vector3.zero, Quaternion.identity); // Create transition
+        Instantiate(prefabOfGiftTransition, Vector3.zero, Quaternion.identity); // Create transition
 
     }
 
@@ -289,14 +289,14 @@ public class TransitionController : MonoBehaviour {
 
         // TUTORIAL TRANSITION
 
-        var transition = Instantiate(prefabOfTutorialTransition, Vector3.zero, Quaternion.identity);       // Create transition
+        Instantiate(prefabOfTutorialTransition, Vector3.zero, Quaternion.identity);       // Create transition
 
     }
 
     private void TransitionGameMode()
     {
         // Game mode TRANSITION
-        var transition = Instantiate(prefabOfGameModeTransition, Vector3.zero, Quaternion.identity);       // Create transition
+        Instantiate(prefabOfGameModeTransition, Vector3.zero, Quaternion.identity);       // Create transition
     }
 
     private Transform GetCameraTransform() {

@@ -18,7 +18,7 @@ public class LevelsSequence : MonoBehaviour {
 		// "\n" to wrap onto two lines, a second id that is always equal to the first in this
 		// table, and a one-line title. The first entry costs 0 and the prices never fall further
 		// down the list.
-		LevelSummary[] l = new LevelSummary[]{
+		LevelSummary[] levels = new LevelSummary[]{
 			new LevelSummary("plvl_straign_outta_cooptown", 0, "STRAIGHT OUTTA\nCOOPTOWN", "plvl_straign_outta_cooptown", "STRAIGHT OUTTA COOPTOWN"),
 			new LevelSummary("plvl_long_line", 50, "LONG LINE", "plvl_long_line", "LONG LINE"),
 			new LevelSummary("plvl_meet_the_box", 50, "MEET THE BOX", "plvl_meet_the_box", "MEET THE BOX"),
@@ -108,8 +108,8 @@ public class LevelsSequence : MonoBehaviour {
 			new LevelSummary("plvl_sharpy_hole", 200, "SHARPY\nHOLE", "plvl_sharpy_hole", "SHARPY HOLE")
 		};
 
-		// 88 entries; at 8 per page the store builds 11 full pages.
-		return l;
+		// 87 entries; at 8 per page the store builds 11 pages, the last one holding 7.
+		return levels;
 
 	}//end GetEasyLevelsSequence
 
@@ -120,7 +120,7 @@ public class LevelsSequence : MonoBehaviour {
 	public static LevelSummary[] GetEndlessLevelsSequence(){
 				
 		// 8 entries, which fills exactly one page of 8.
-		LevelSummary[] l = new LevelSummary[]{
+		LevelSummary[] levels = new LevelSummary[]{
 			new LevelSummary("elvl_the_long_walk", 0, "THE LONG WALK", "elvl_the_long_walk", "THE LONG WALK"),
 			new LevelSummary("elvl_unexpectable_journey", 50, "UNEXPECTABLE\nJOURNEY", "elvl_unexpectable_journey", "UNEXPECTABLE JOURNEY"),
 			new LevelSummary("elvl_jump_around", 60, "JUMP AROUND", "elvl_jump_around", "JUMP AROUND"),
@@ -133,7 +133,7 @@ public class LevelsSequence : MonoBehaviour {
 
 		// A single page means the page viewer starts and ends on page 1, so both arrows stay
 		// hidden.
-		return l;
+		return levels;
 
 	}//end GetEndlessLevelsSequence
 
@@ -143,10 +143,10 @@ public class LevelsSequence : MonoBehaviour {
 	/// adventure's own save.
 	/// </summary>
 	public static LevelSummary[] GetHardcoreLevelsSequence(){
-		LevelSummary[] l = System.Array.FindAll( GetEasyLevelsSequence(), _level => _level.filename.StartsWith( "hlvl_" ) );
-		foreach( LevelSummary _level in l )
+		LevelSummary[] levels = System.Array.FindAll( GetEasyLevelsSequence(), _level => _level.filename.StartsWith( "hlvl_" ) );
+		foreach( LevelSummary _level in levels )
 			_level.filename = "hardcore_" + _level.filename;
-		return l;
+		return levels;
 	}//end GetHardcoreLevelsSequence
 	
 	

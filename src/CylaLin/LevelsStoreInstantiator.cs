@@ -75,9 +75,8 @@ public class LevelsStoreInstantiator : MonoBehaviour {
 	private void CreatePagesMatrix( LevelSummary[] _buffer ){
 
 		// The divisor is fixed at 8, not columns * rows, so the page count only comes out right
-		// while the grid holds 8 cells. Example: 88 / 8 = 11 pages, 8 / 8 = 1 page.
-		float temp = (float)_buffer.Length / 8f;
-		int numOfPages = (int)Mathf.Ceil( temp );
+		// while the grid holds 8 cells. Example: 87 / 8 rounds up to 11 pages, 8 / 8 = 1 page.
+		int numOfPages = (int)Mathf.Ceil( _buffer.Length / 8f );
 
 		Transform parent;
 		int listIndex = 0;
@@ -103,7 +102,7 @@ public class LevelsStoreInstantiator : MonoBehaviour {
 					if( listIndex < _buffer.Length ){
 						
 						//instantiate level icon
-						GameObject _loadedIcon = Instantiate( prefabOfItem, parent ) as GameObject;
+						GameObject _loadedIcon = Instantiate( prefabOfItem, parent );
 						AbstractLevelsStoreItem _loadedAbstractItem = _loadedIcon.GetComponent<AbstractLevelsStoreItem>();
 
 						_loadedAbstractItem.Initialize( _buffer[ listIndex ] );						
