@@ -130,8 +130,6 @@ public class GamblingModule : MonoBehaviour {
 	/// </summary>
 	BasicResult GetRandomBasicResult(){
 		
-		bool _isItFirstTime = false;
-		
 		GambleBasicSequence _sequence = GambleBasicSequence.Load();
 		
 		// No save file means the first pull, which always gives a new character and stores a
@@ -139,7 +137,6 @@ public class GamblingModule : MonoBehaviour {
 		if ( _sequence == null ){
 			
 			_sequence = GambleBasicSequence.Create();
-			_isItFirstTime = true;
 			print("first game!");
 			
 			GambleBasicSequence.Save(_sequence);
@@ -363,24 +360,24 @@ public class GambleBasicSequence{
 
 	public static GambleBasicSequence Create(){
 		
-		GambleBasicSequence _a = new GambleBasicSequence();
+		GambleBasicSequence _sequence = new GambleBasicSequence();
 		
-		_a.basicResults = new List<BasicResult>();
+		_sequence.basicResults = new List<BasicResult>();
 		
-		_a.basicResults.Add( new BasicResult(CommonResultType.Duplicate) );
-		_a.basicResults.Add( new BasicResult(CommonResultType.Duplicate) );
-		_a.basicResults.Add( new BasicResult(CommonResultType.Duplicate) );
-		_a.basicResults.Add( new BasicResult(CommonResultType.Duplicate) );
-		_a.basicResults.Add( new BasicResult(CommonResultType.Duplicate) );
+		_sequence.basicResults.Add( new BasicResult(CommonResultType.Duplicate) );
+		_sequence.basicResults.Add( new BasicResult(CommonResultType.Duplicate) );
+		_sequence.basicResults.Add( new BasicResult(CommonResultType.Duplicate) );
+		_sequence.basicResults.Add( new BasicResult(CommonResultType.Duplicate) );
+		_sequence.basicResults.Add( new BasicResult(CommonResultType.Duplicate) );
 		
-		_a.basicResults.Add( new BasicResult(CommonResultType.Coins) );
-		_a.basicResults.Add( new BasicResult(CommonResultType.Coins) );
-		_a.basicResults.Add( new BasicResult(CommonResultType.Coins) );
-		_a.basicResults.Add( new BasicResult(CommonResultType.Coins) );
+		_sequence.basicResults.Add( new BasicResult(CommonResultType.Coins) );
+		_sequence.basicResults.Add( new BasicResult(CommonResultType.Coins) );
+		_sequence.basicResults.Add( new BasicResult(CommonResultType.Coins) );
+		_sequence.basicResults.Add( new BasicResult(CommonResultType.Coins) );
 		
-		_a.basicResults.Add( new BasicResult(CommonResultType.NewChicken) );
+		_sequence.basicResults.Add( new BasicResult(CommonResultType.NewChicken) );
 		
-		return _a;
+		return _sequence;
 	}	
 	
 	

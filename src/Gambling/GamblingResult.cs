@@ -19,10 +19,7 @@ namespace Gambling
         Rare,
         Epic
     }
-}
 
-namespace Gambling
-{  
     public enum ConcreteResultType
     {
         ChickenClassic,
