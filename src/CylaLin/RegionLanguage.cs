@@ -2,13 +2,6 @@ using UnityEngine;
 
 namespace CylaLin
 {
-    public enum LevelsType
-    {
-        Chicken,
-        Hardcore,
-        Arcade
-    }
-
     /// <summary>
     /// English is first, so it is the default value.
     /// </summary>

@@ -1,0 +1,9 @@
+namespace CylaLin
+{
+    public enum LevelsType
+    {
+        Chicken,
+        Hardcore,
+        Arcade
+    }
+}
